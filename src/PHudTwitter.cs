@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty HUD component attached to a button object.
+/// </summary>
+public class PHudTwitter : PUIBase
+{
+}

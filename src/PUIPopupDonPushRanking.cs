@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty popup type that adds nothing to PUIBase.
+/// </summary>
+public class PUIPopupDonPushRanking : PUIBase
+{
+}

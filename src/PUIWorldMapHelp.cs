@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PUIWorldMapHelp : PUIBase
+{
+	public void OnTweenEndAnimation()
+	{
+		Destroy(this.gameObject);
+	}
+}
