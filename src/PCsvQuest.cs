@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PCsvQuest : PCsvTable<PQuest>
+{
+	public PCsvQuest() : base( "Csv/Quest" )
+	{
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the native plugin's leaderboard time scopes.
+namespace VoxelBusters.NativePlugins
+{
+	public enum eLeaderboardTimeScope
+	{
+		TODAY,
+		WEEK,
+		ALL_TIME,
+	}
+}
