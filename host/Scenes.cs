@@ -45,13 +45,14 @@ public static partial class Scenes
 		return ui;
 	}
 
+	// Each area of the game adds what its scripts look up, and the prefabs they load, in a file of its own.
 	static partial void WalletPopups(PWorldMapUIManager ui);
 	static partial void MapPopups(PWorldMapUIManager ui);
 	static partial void RewardPopups(PWorldMapUIManager ui);
 	static partial void LabPopups(PWorldMapUIManager ui);
 	static partial void OptionPopups(PWorldMapUIManager ui);
+	static partial void MapScene(GameObject root);
 	static partial void LevelScene(GameObject root);
-	static partial void MorePrefabs();
 
 	static void Intro()
 	{
@@ -136,6 +137,7 @@ public static partial class Scenes
 			Build.Add(Build.Path(hud, type.Name), type);
 		}
 		Popups(root);
+		MapScene(root);
 	}
 
 	static void Prefabs()
@@ -152,6 +154,5 @@ public static partial class Scenes
 			string name = PItemManager.GetPrefabName(type);
 			Build.Prefab((PItemManager.E_TYPE.Heart > type ? "Prefabs/Booster/" : "Prefabs/Item/") + name, go => Build.Add<UISprite>(go).spriteName = name);
 		}
-		MorePrefabs();
 	}
 }

@@ -17,6 +17,7 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 	public int GetNewCount() { throw new System.NotImplementedException(); }
 	public void HideNew() { throw new System.NotImplementedException(); }
 	public void Notification() { throw new System.NotImplementedException(); }
-	public bool Save(bool cloud) { throw new System.NotImplementedException(); }
-	public void Load(bool cloud) { throw new System.NotImplementedException(); }
+	// Nothing is kept yet.
+	public bool Save(bool cloud) { return false; }
+	public void Load(bool cloud) { }
 }

@@ -13,6 +13,7 @@ public class PLabManager : MonoBehaviour
 	public int IsNewNode() { throw new System.NotImplementedException(); }
 	public void ClearNewNode() { throw new System.NotImplementedException(); }
 	public void Notification() { throw new System.NotImplementedException(); }
-	public bool Save(bool cloud) { throw new System.NotImplementedException(); }
-	public void Load(bool cloud) { throw new System.NotImplementedException(); }
+	// Nothing is kept yet.
+	public bool Save(bool cloud) { return false; }
+	public void Load(bool cloud) { }
 }

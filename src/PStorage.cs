@@ -15,6 +15,10 @@ public class PStorage : MonoBehaviour
 		GSingletonMono<PItemManager>.Inst.Load(false);
 		GSingletonMono<PShopManager>.Inst.Load(false);
 		GSingletonMono<PMailBoxManager>.Inst.Load(false);
+		GSingletonMono<PQuestManager>.Inst.Load(false);
+		GSingletonMono<PLabManager>.Inst.Load(false);
+		GSingletonMono<PBattleZoneManager>.Inst.Load(false);
+		GSingletonMono<PTutorialManager>.Inst.Load(false);
 	}
 
 	/// <summary>
@@ -28,6 +32,10 @@ public class PStorage : MonoBehaviour
 		saved |= GSingletonMono<PItemManager>.Inst.Save(false);
 		saved |= GSingletonMono<PShopManager>.Inst.Save(false);
 		saved |= GSingletonMono<PMailBoxManager>.Inst.Save(false);
+		saved |= GSingletonMono<PQuestManager>.Inst.Save(false);
+		saved |= GSingletonMono<PLabManager>.Inst.Save(false);
+		saved |= GSingletonMono<PBattleZoneManager>.Inst.Save(false);
+		saved |= GSingletonMono<PTutorialManager>.Inst.Save(false);
 		if (saved)
 		{
 			GCryptPlayerPrefs.Save();
@@ -47,6 +55,10 @@ public class PStorage : MonoBehaviour
 		GSingletonMono<PItemManager>.Inst.Save(true);
 		GSingletonMono<PShopManager>.Inst.Save(true);
 		GSingletonMono<PMailBoxManager>.Inst.Save(true);
+		GSingletonMono<PQuestManager>.Inst.Save(true);
+		GSingletonMono<PLabManager>.Inst.Save(true);
+		GSingletonMono<PBattleZoneManager>.Inst.Save(true);
+		GSingletonMono<PTutorialManager>.Inst.Save(true);
 		GSingletonMono<GVBCloudServiceManager>.Inst.Save(success => cb(success));
 	}
 
@@ -63,6 +75,10 @@ public class PStorage : MonoBehaviour
 				GSingletonMono<PItemManager>.Inst.Load(true);
 				GSingletonMono<PShopManager>.Inst.Load(true);
 				GSingletonMono<PMailBoxManager>.Inst.Load(true);
+				GSingletonMono<PQuestManager>.Inst.Load(true);
+				GSingletonMono<PLabManager>.Inst.Load(true);
+				GSingletonMono<PBattleZoneManager>.Inst.Load(true);
+				GSingletonMono<PTutorialManager>.Inst.Load(true);
 				GSingletonMono<PWorldMapManager>.Inst.Load(true);
 			}
 			cb(success);

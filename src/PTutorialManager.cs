@@ -5,6 +5,7 @@ public class PTutorialManager : MonoBehaviour
 	public bool changed { get; set; }
 
 	public void Show(int id, string name) { throw new System.NotImplementedException(); }
-	public bool Save(bool cloud) { throw new System.NotImplementedException(); }
-	public void Load(bool cloud) { throw new System.NotImplementedException(); }
+	// Nothing is kept yet.
+	public bool Save(bool cloud) { return false; }
+	public void Load(bool cloud) { }
 }
