@@ -29,6 +29,14 @@ public class UISlider : UIProgressBar
 public class UIToggle : MonoBehaviour
 {
 	public bool value;
+	public System.Collections.Generic.List<EventDelegate> onChange = new System.Collections.Generic.List<EventDelegate>();
+
+	// A click flips the value and tells onChange, as NGUI's toggle does.
+	void OnClick()
+	{
+		value = !value;
+		EventDelegate.Execute(onChange);
+	}
 }
 
 public class UIInput : MonoBehaviour
