@@ -114,13 +114,17 @@ public class OptionTests : GameTest
 		Do("click uiPopupFBConnected OnClickOk");
 		Assert.False(UI.uiPopupFBConnected.gameObject.activeSelf);
 
+		UI.uiPopupAppClose.gameObject.SetActive(true);
+		Do("click uiPopupAppClose OnClickShare");
+		Assert.True(UI.uiPopupFBShared.gameObject.activeSelf);
+		Do("click uiPopupFBShared OnClickOk");
+
+		// The share quest (seq 4) shows from level 4.
+		Inst<PWorldMapManager>().nowStageIndex = 3;
 		Do("click HUD/PHudFacebook");
 		Do("click uiPopupFBShared OnClickOk");
 		Assert.False(UI.uiPopupFBShared.gameObject.activeSelf);
-		// TODO quest count
-		Do("back");
-		Do("click uiPopupAppClose OnClickShare");
-		Assert.True(UI.uiPopupFBShared.gameObject.activeSelf);
+		Assert.Equal(1, Inst<PQuestManager>().Get(4).count);
 	}
 
 	[Fact]
