@@ -254,6 +254,8 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in roots.ToArray()) Object.Destroy(go);
+			// An OnDisable above may have made a singleton anew (PSceneWorldMap's); it goes too.
+			foreach (GameObject go in roots.ToArray()) Object.Destroy(go);
 			roots.Clear();
 			s_coroutines.Clear();
 			Time.time = 0;
