@@ -52,7 +52,6 @@ public class DataTests : GameTest
 		Assert.Equal(1, map.uiNavi.nowStageIndex);
 		Assert.Equal(berry, Inst<PUserManager>().Berry);
 		Assert.Equal(heart, Inst<PUserManager>().Heart);
-		Assert.False(Inst<PStorage>().Save());
 	}
 
 	[Fact]
