@@ -113,7 +113,9 @@ public static partial class Scenes
 				Build.Add<UISprite>(node, "Sprite (Road)");
 				Build.Add<UISprite>(node, "Sprite (Road) D");
 				if (5 == id) Build.Path(node, "Reward Level");
-				GameObject deco = Build.Path(dynamic, "HorGroup/Position-" + id);
+				GameObject group = Build.Path(dynamic, "HorGroup/Object-" + id);
+				group.transform.localPosition = node.transform.localPosition + theme.transform.localPosition;
+				GameObject deco = Build.Path(group, "Position-" + id);
 				Build.Path(deco, "Default");
 				Build.Add<Animator>(deco, "Clear/Animation");
 				Build.Add<ParticleSystem>(deco, "Clear/Animation");

@@ -1,0 +1,148 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MapTests : GameTest
+{
+	const string POPUPS = "\"UI Root (2D)/Popups/";
+
+	static PWorldMapManager Map
+	{
+		get { return GSingletonMono<PWorldMapManager>.Inst; }
+	}
+
+	static PUIStage Stage(string name)
+	{
+		return GameObject.Find("Panel_LevelNode/Location/" + name).GetComponent<PUIStage>();
+	}
+
+	/// <summary>
+	/// The map laid out again at the stage of the given index, as a cloud load does. (The manager
+	/// is made by the scene, not before it: one made earlier is torn down before the scene at the
+	/// test's end, and PSceneWorldMap.OnDisable would then make a new one that outlives the test.)
+	/// </summary>
+	static void At(int stageIndex)
+	{
+		Map.nowStageIndex = stageIndex;
+		Map.Reset();
+		Map.Init();
+	}
+
+	[Fact]
+	public void MapInitReadsStagesLockAndRewardNodesFromTheScene()
+	{
+		Load("Map");
+		Assert.Equal(new[] { 1, 5, 5, 6, 12 }, new[] { Map.GetStageID(0), Map.GetStageID(4), Map.GetStageID(5), Map.GetStageID(6), Map.GetStageID(12) });
+		PUIStage lockNode = Stage("Theme1/Lock-5-1");
+		Assert.True(lockNode.lockStage);
+		Assert.Equal(1, lockNode.stageID);
+		Assert.True(Stage("Theme1/Stage-5").reward);
+		Assert.False(Stage("Theme1/Stage-4").reward);
+		// The Navi stands on the current stage, the help marker on the next.
+		Assert.Equal("Stage-1", Map.uiNavi.transform.parent.name);
+		Assert.NotNull(GameObject.Find("Theme1/Stage-2/Help(Clone)"));
+	}
+
+	[Fact]
+	public void LevelPopupShowsTheStageAndGoSpendsAHeartOrOpensTheHeartShop()
+	{
+		Load("Map");
+		Do("click \"Theme1/Stage-3\" OnClickStage");
+		Assert.False(UI.uiPopupLevel.gameObject.activeSelf);
+
+		Inst<PItemManager>().Add(PItemManager.E_TYPE.PetDelete, 2);
+		Do("click \"Theme1/Stage-1\" OnClickStage");
+		Assert.Equal("Level 1", UI.uiPopupLevel.lbLevel.text);
+		Assert.Equal("1000", GameObject.Find("Mission-1/Mission Qty/Label (Mission Qty)").GetComponent<UILabel>().text);
+		Assert.Equal("x2", GameObject.Find("Booster-1/Item Qty/Label (ItemQty)").GetComponent<UILabel>().text);
+
+		Inst<PUserManager>().Heart = 0;
+		Do("click " + POPUPS + "uiPopupLevel\" OnGo");
+		Assert.True(UI.uiPopupHeartShop.gameObject.activeSelf);
+		Assert.Equal("Map", SceneManager.activeScene);
+
+		Inst<PUserManager>().Heart = 5;
+		Do("click \"Theme1/Stage-1\" OnClickStage");
+		Do("click " + POPUPS + "uiPopupLevel\" OnGo");
+		Assert.Equal(4, Inst<PUserManager>().Heart);
+		Assert.Equal("Level", SceneManager.activeScene);
+	}
+
+	[Fact]
+	public void LockReleasesBySixteenFlowers()
+	{
+		Load("Map");
+		for (int id = 1; id <= 16; id++) Map.UpdateStageClearGrade(id, 3);
+		At(5);
+		Do("click \"Theme1/Lock-5-1\" OnClickStage");
+		Assert.Equal("16/16", UI.uiPopupLevelLocked.lbFlower.text);
+		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByFlower");
+		Assert.Equal(6, Map.nowStageIndex);
+		Assert.Equal("Stage-6", Map.uiNavi.transform.parent.name);
+	}
+
+	[Fact]
+	public void LockReleasesByTenBerriesOrOpensTheNotEnoughPopup()
+	{
+		Load("Map");
+		Map.UpdateStageClearGrade(1, 1);
+		At(5);
+		Inst<PUserManager>().Berry = 9;
+		Do("click \"Theme1/Lock-5-1\" OnClickStage");
+		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByBerry");
+		Assert.True(UI.uiPopupNotEnoughBerry.gameObject.activeSelf);
+		Assert.Equal(5, Map.nowStageIndex);
+
+		Inst<PUserManager>().Berry = 10;
+		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByBerry");
+		Assert.Equal(0, Inst<PUserManager>().Berry);
+		Assert.Equal(6, Map.nowStageIndex);
+	}
+
+	[Fact]
+	public void LeavingTheRewardNodePaysOnce()
+	{
+		Load("Map");
+		At(4);
+		Do("click \"HUD/TestEditLevel\" OnClearLevel");
+		Do("click " + POPUPS + "uiPopupLevelReward\" OnConfirm");
+		Assert.Equal(5, Assert.Single(Inst<PMailBoxManager>().dic).Value.lv);
+		Assert.Equal("Lock-5-1", Map.uiNavi.transform.parent.name);
+
+		// Back on the reward node and past it again: no second reward.
+		At(4);
+		Do("click \"HUD/TestEditLevel\" OnClearLevel");
+		Assert.False(UI.uiPopupLevelReward.gameObject.activeSelf);
+		Assert.Single(Inst<PMailBoxManager>().dic);
+	}
+
+	[Fact]
+	public void PastTheLastNodeTheMaxClearPopupOpens()
+	{
+		Load("Map");
+		At(12);
+		Do("click \"HUD/TestEditLevel\" OnClearLevel");
+		Assert.True(UI.uiPopupLevelMaxClear.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TutorialOpensOnceAndIsRemembered()
+	{
+		Load("Map");
+		Do("click \"Theme1/Stage-1\" OnClickStage");
+		Do("click " + POPUPS + "Tutorial-Level(Clone)\" OnClickSkip");
+		Do("click " + POPUPS + "uiPopupLevel\" OnClose");
+		Do("click \"Theme1/Stage-1\" OnClickStage");
+		Assert.Single(UI.GetComponentsInChildren<PUIPopupTutorial>(true));
+		Assert.Null(GameObject.Find("Tutorial-Level(Clone)"));
+
+		Assert.True(Inst<PTutorialManager>().Save(false));
+		Object.Destroy(Inst<PTutorialManager>().gameObject);
+		Inst<PTutorialManager>().Load(false);
+		Inst<PTutorialManager>().Show(10, "Level");
+		Inst<PTutorialManager>().Show(1, "Roulette");
+		Do("click " + POPUPS + "Tutorial-Roulette(Clone)\" OnClickConfirm");
+		Assert.Equal(2, UI.GetComponentsInChildren<PUIPopupTutorial>(true).Length);
+		Assert.Null(GameObject.Find("Tutorial-Roulette(Clone)"));
+	}
+}
