@@ -16,16 +16,11 @@ public class MapTests : GameTest
 		return GameObject.Find("Panel_LevelNode/Location/" + name).GetComponent<PUIStage>();
 	}
 
-	/// <summary>
-	/// The map laid out again at the stage of the given index, as a cloud load does. (The manager
-	/// is made by the scene, not before it: one made earlier is torn down before the scene at the
-	/// test's end, and PSceneWorldMap.OnDisable would then make a new one that outlives the test.)
-	/// </summary>
-	static void At(int stageIndex)
+	/// <summary>The map opened at the stage of the given index.</summary>
+	static void LoadAt(int stageIndex)
 	{
 		Map.nowStageIndex = stageIndex;
-		Map.Reset();
-		Map.Init();
+		Load("Map");
 	}
 
 	[Fact]
@@ -71,9 +66,8 @@ public class MapTests : GameTest
 	[Fact]
 	public void LockReleasesBySixteenFlowers()
 	{
-		Load("Map");
 		for (int id = 1; id <= 16; id++) Map.UpdateStageClearGrade(id, 3);
-		At(5);
+		LoadAt(5);
 		Do("click \"Theme1/Lock-5-1\" OnClickStage");
 		Assert.Equal("16/16", UI.uiPopupLevelLocked.lbFlower.text);
 		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByFlower");
@@ -84,9 +78,8 @@ public class MapTests : GameTest
 	[Fact]
 	public void LockReleasesByTenBerriesOrOpensTheNotEnoughPopup()
 	{
-		Load("Map");
 		Map.UpdateStageClearGrade(1, 1);
-		At(5);
+		LoadAt(5);
 		Inst<PUserManager>().Berry = 9;
 		Do("click \"Theme1/Lock-5-1\" OnClickStage");
 		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByBerry");
@@ -102,15 +95,15 @@ public class MapTests : GameTest
 	[Fact]
 	public void LeavingTheRewardNodePaysOnce()
 	{
-		Load("Map");
-		At(4);
+		LoadAt(4);
 		Do("click \"HUD/TestEditLevel\" OnClearLevel");
 		Do("click " + POPUPS + "uiPopupLevelReward\" OnConfirm");
 		Assert.Equal(5, Assert.Single(Inst<PMailBoxManager>().dic).Value.lv);
 		Assert.Equal("Lock-5-1", Map.uiNavi.transform.parent.name);
 
 		// Back on the reward node and past it again: no second reward.
-		At(4);
+		Map.Reset();
+		LoadAt(4);
 		Do("click \"HUD/TestEditLevel\" OnClearLevel");
 		Assert.False(UI.uiPopupLevelReward.gameObject.activeSelf);
 		Assert.Single(Inst<PMailBoxManager>().dic);
@@ -119,8 +112,7 @@ public class MapTests : GameTest
 	[Fact]
 	public void PastTheLastNodeTheMaxClearPopupOpens()
 	{
-		Load("Map");
-		At(12);
+		LoadAt(12);
 		Do("click \"HUD/TestEditLevel\" OnClearLevel");
 		Assert.True(UI.uiPopupLevelMaxClear.gameObject.activeSelf);
 	}
