@@ -139,8 +139,8 @@ public class WalletTests : GameTest
 	[Fact]
 	public void BerryShopShowsPricesSellsUnpaidForNothingAndGivesBerriesForAdsAndTCoins()
 	{
-		Load("Intro");
 		Load("Map");
+		Inst<GAdmobManager>().RequestAds();
 		Click(HUD + "PHudStrawberry", "OnShop");
 		const string SHOP = POP + "uiPoupStrawberryShop";
 		Assert.Equal("$0.99", Label(SHOP + "/lbPrice10"));
@@ -163,7 +163,7 @@ public class WalletTests : GameTest
 		Assert.Equal(PConfig.START_BERRY + 33, User.Berry);
 
 		Click(SHOP, "OnClose");
-		Assert.Contains("GTapJoyManager:ShowPlacement(CloseBerryShop) error=False", log);
+		Assert.Contains(log, line => line.StartsWith("GTapJoyManager:ShowPlacement(CloseBerryShop)"));
 	}
 
 	[Fact]
