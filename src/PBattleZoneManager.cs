@@ -1,23 +1,159 @@
 using UnityEngine;
+using System.Collections.Generic;
 
+/// <summary>
+/// The battle zone: a battle of PConfig.BATTLE_SEC in game time, the activity bought during it and
+/// the friends invited before it, and the results of the battles fought.
+/// </summary>
 public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 {
 	public bool changed { get; set; }
-	public bool isOpenPopup { get; set; }
-	public int activity { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
-	public int facebookCount { get { throw new System.NotImplementedException(); } }
-	public bool IsPlay { get { throw new System.NotImplementedException(); } }
 
-	public void StartBattle() { throw new System.NotImplementedException(); }
-	public string GetRemainBattleTime() { throw new System.NotImplementedException(); }
-	public void AddInvite(int pos) { throw new System.NotImplementedException(); }
-	public int GetStatusCount() { throw new System.NotImplementedException(); }
-	public PBattleZoneStatus GetStatus(int index) { throw new System.NotImplementedException(); }
-	public void RemoveStatus(int index) { throw new System.NotImplementedException(); }
-	public int GetNewCount() { throw new System.NotImplementedException(); }
-	public void HideNew() { throw new System.NotImplementedException(); }
-	public void Notification() { throw new System.NotImplementedException(); }
-	// Nothing is kept yet.
-	public bool Save(bool cloud) { return false; }
-	public void Load(bool cloud) { }
+	private List<PBattleZoneStatus> m_listStatus = new List<PBattleZoneStatus>();
+	private float m_fBattleRemain;
+	private int m_nActivity;
+	// One bit for each FB slot position invited.
+	private int m_nInvite;
+	private bool m_bOpenPopup;
+
+	public bool isOpenPopup
+	{
+		get { return m_bOpenPopup; }
+		set { m_bOpenPopup = value; changed = true; }
+	}
+
+	public int activity
+	{
+		get { return m_nActivity; }
+		set { m_nActivity = value; changed = true; }
+	}
+
+	public int facebookCount
+	{
+		get
+		{
+			int count = 0;
+			for (int bits = m_nInvite; 0 != bits; bits >>= 1)
+			{
+				count += bits & 1;
+			}
+			return count;
+		}
+	}
+
+	public bool IsPlay
+	{
+		get { return 0 < m_fBattleRemain; }
+	}
+
+	public void StartBattle()
+	{
+		m_fBattleRemain = PConfig.BATTLE_SEC;
+		m_nActivity = 0;
+		changed = true;
+	}
+
+	/// <summary>
+	/// The battle's time left as mm:ss; empty when no battle is on.
+	/// </summary>
+	public string GetRemainBattleTime()
+	{
+		if (false == IsPlay) return string.Empty;
+		int sec = (int)System.Math.Ceiling(m_fBattleRemain);
+		return string.Format("{0:00}:{1:00}", sec / 60, sec % 60);
+	}
+
+	public void AddInvite(int pos)
+	{
+		m_nInvite |= 1 << pos;
+		changed = true;
+	}
+
+	public int GetStatusCount()
+	{
+		return m_listStatus.Count;
+	}
+
+	public PBattleZoneStatus GetStatus(int index)
+	{
+		return m_listStatus[index];
+	}
+
+	public void RemoveStatus(int index)
+	{
+		m_listStatus.RemoveAt(index);
+		changed = true;
+	}
+
+	public int GetNewCount()
+	{
+		return m_listStatus.FindAll(x => x.isNew).Count;
+	}
+
+	public void HideNew()
+	{
+		m_listStatus.ForEach(x => x.isNew = false);
+		changed = true;
+	}
+
+	// When the battle's time is up its result is added, won by a chance that each activity point
+	// and invited friend raises; the invites are spent.
+	void Update()
+	{
+		if (false == IsPlay) return;
+		m_fBattleRemain -= Time.deltaTime;
+		if (IsPlay) return;
+
+		PBattleZoneStatus status = new PBattleZoneStatus();
+		int percent = PConfig.BATTLE_WIN_PERCENT + m_nActivity * PConfig.BATTLE_WIN_ACTIVITY_PERCENT + facebookCount * PConfig.BATTLE_WIN_INVITE_PERCENT;
+		status.isWin = Random.Range(0, 100) < percent;
+		status.isNew = true;
+		List<PBattlezoneMsg> rows = GSingletonMono<PCsvManager>.Inst.csvBattlezoneMsg.list.FindAll(x => x.win == status.isWin);
+		status.csvMsgSeq = rows[Random.Range(0, rows.Count)].seq;
+		status.type = status.isWin ? (PItemManager.E_TYPE)Random.Range(0, (int)PItemManager.E_TYPE.Heart) : PItemManager.E_TYPE.Total;
+		status.count = status.isWin ? PConfig.BATTLE_REWARD_COUNT : 0;
+		m_listStatus.Add(status);
+		m_nInvite = 0;
+		changed = true;
+		Debug.Log("PBattleZoneManager:Update() isWin=" + status.isWin + " percent=" + percent);
+	}
+
+	/// <summary>
+	/// Schedules a notice for the end of the battle on.
+	/// </summary>
+	public void Notification()
+	{
+		if (false == IsPlay) return;
+		GSingletonMono<GVBNotificationManager>.Inst.ScheduleLocalNotification(Localization.Get("Noti_BattleZone"), System.Math.Ceiling(m_fBattleRemain));
+	}
+
+	public bool Save(bool cloud)
+	{
+		if (false == cloud && false == changed) return false;
+		PStorage.SetString(cloud, "pvz_bz_listStatus", string.Join("|", m_listStatus.ConvertAll(x => x.ToString()).ToArray()));
+		PStorage.SetInt(cloud, "pvz_bz_battleRemain", (int)System.Math.Ceiling(m_fBattleRemain));
+		PStorage.SetInt(cloud, "pvz_bz_activity", m_nActivity);
+		PStorage.SetInt(cloud, "pvz_bz_invite", m_nInvite);
+		PStorage.SetInt(cloud, "pvz_bz_isOpenPopup", m_bOpenPopup ? 1 : 0);
+		if (false == cloud) changed = false;
+		return true;
+	}
+
+	public void Load(bool cloud)
+	{
+		m_listStatus.Clear();
+		string str = PStorage.GetString(cloud, "pvz_bz_listStatus", string.Empty);
+		if (false == string.IsNullOrEmpty(str))
+		{
+			foreach (string item in str.Split('|'))
+			{
+				m_listStatus.Add(PBattleZoneStatus.Parse(item));
+			}
+		}
+		m_fBattleRemain = PStorage.GetInt(cloud, "pvz_bz_battleRemain", 0);
+		m_nActivity = PStorage.GetInt(cloud, "pvz_bz_activity", 0);
+		m_nInvite = PStorage.GetInt(cloud, "pvz_bz_invite", 0);
+		m_bOpenPopup = 1 == PStorage.GetInt(cloud, "pvz_bz_isOpenPopup", 0);
+		changed = cloud;
+	}
 }
