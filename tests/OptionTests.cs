@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
 using Xunit;
@@ -29,12 +30,14 @@ public class OptionTests : GameTest
 		Load("Map");
 		Inst<PUserManager>().push = false;
 		Inst<PUserManager>().Heart = 0;
+		Inst<PLabManager>().SetStatus(0, PLabStatus.E_TYPE.PENDING);
+		Inst<PBattleZoneManager>().StartBattle();
 		Do("click HUD/PHudAppOption");
 		Assert.False(UI.uiPopupAppOption.togglePush.value);
 
 		Do("click uiPopupAppOption/togglePush");
 		Assert.True(Inst<PUserManager>().push);
-		Assert.Contains(Inst<GVBNotificationManager>().scheduled, n => n.message == Localization.Get("Noti_HeartFull"));
+		Assert.Equal(new[] { "Noti_HeartFull", "Noti_LabFinish", "Noti_BattleZone" }.Select(Localization.Get), Inst<GVBNotificationManager>().scheduled.Select(n => n.message));
 
 		Do("click uiPopupAppOption/togglePush");
 		Assert.False(Inst<PUserManager>().push);
