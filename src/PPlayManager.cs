@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The play state of the stage: score and the moves left.
+/// </summary>
 public class PPlayManager : MonoBehaviour
 {
 	public enum E_STATE
@@ -11,7 +14,24 @@ public class PPlayManager : MonoBehaviour
 	public int score;
 	public int moveLimit;
 
-	public void Init() { throw new System.NotImplementedException(); }
-	public void Reset() { throw new System.NotImplementedException(); }
-	public void Release() { throw new System.NotImplementedException(); }
+	public void Init()
+	{
+		Reset();
+	}
+
+	/// <summary>
+	/// Starts the stage again: no score, the moves of the loaded map.
+	/// </summary>
+	public void Reset()
+	{
+		score = 0;
+		moveLimit = GSingletonMono<PBlockManager>.Inst.map.move;
+		state = E_STATE.Idle;
+	}
+
+	public void Release()
+	{
+		score = 0;
+		moveLimit = 0;
+	}
 }

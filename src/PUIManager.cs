@@ -18,8 +18,11 @@ public class PUIManager : GSingletonMono<PUIManager>
 	public PUIPopupConfirmItemPurchase		uiPopupConfirmItemPurchase;
 	public PHudMission						hudMission;
 
+	/// <summary>
+	/// Opens the mission intro of the loaded stage.
+	/// </summary>
 	public void Init()
 	{
-		throw new System.NotImplementedException();
+		uiPopupMission.Create();
 	}
 }
