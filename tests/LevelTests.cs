@@ -175,6 +175,11 @@ public class LevelTests : GameTest
 		Do(INGAME + "uiPopupZombieDie\" OnNo");
 		Assert.False(Game.uiPopupZombieDie.gameObject.activeSelf);
 		Assert.Equal(31, User.Berry);
+
+		// The gift popup holds the back key.
+		Do(PLAY + "ZombieDieGift");
+		Do("back");
+		Assert.True(Game.uiPopupZombieDieGift.gameObject.activeSelf);
 	}
 
 	[Fact]
