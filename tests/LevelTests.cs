@@ -105,12 +105,13 @@ public class LevelTests : GameTest
 		Assert.Equal(1, map.nowStageIndex);
 		Assert.Contains(log, l => l.Contains("ReportScoreWithGlobalID(Leardboard, 15345)"));
 
-		// Clovers come with the first three clears only.
-		Do(PLAY + "Clear 100 1");
+		// Clovers come with the first three clears only; the flower quest with the first 3-grade.
+		Do(PLAY + "Clear 100 3");
 		Do(PLAY + "Clear 100 1");
 		Do(PLAY + "Clear 100 1");
 		Assert.Equal(4, map.GetStageClearCount(1));
-		Assert.Equal(10, User.Clover);
+		Assert.Equal(12, User.Clover);
+		Assert.Equal(1, Inst<PQuestManager>().Get(0).count);
 		Assert.True(clear.goRewardNotice.activeSelf);
 		Assert.False(clear.goClearReward.activeSelf);
 
