@@ -10,27 +10,29 @@ public class LevelTests : GameTest
 	static PPlayManager Play { get { return Inst<PPlayManager>(); } }
 	static PUserManager User { get { return Inst<PUserManager>(); } }
 
-	/// <summary>The Level scene of the first stage, as Go on the map starts it.</summary>
-	static void StartLevel()
+	/// <summary>The map at the stage, Go on it: its Level scene.</summary>
+	static void StartLevel(int stageIndex = 0)
 	{
-		Inst<PWorldMapManager>();
-		Load("Level");
+		Inst<PWorldMapManager>().nowStageIndex = stageIndex;
+		Load("Map");
+		Do("click \"Theme1/Stage-" + (stageIndex + 1) + "\" OnClickStage");
+		Do("click \"Popups/uiPopupLevel\" OnGo");
 	}
 
 	[Fact]
 	public void StartingALevelLoadsTheMapThePlayAndTheMissionIntro()
 	{
-		StartLevel();
-		Assert.Equal(20, Inst<PBlockManager>().map.move);
-		Assert.Equal(20, Play.moveLimit);
+		StartLevel(2);
+		Assert.Equal(22, Inst<PBlockManager>().map.move);
+		Assert.Equal(22, Play.moveLimit);
 		Assert.Equal(0, Play.score);
 		Assert.Equal(PPlayManager.E_STATE.Idle, Play.state);
-		Assert.Contains(log, l => l.Contains("mission length=1"));
+		Assert.Contains(log, l => l.Contains("mission length=2"));
 		Transform intro = Game.uiPopupMission.transform;
-		Assert.Equal("1000", intro.Find("Animation/Mission Location/Mission-1/Label (Mission)-1-0").GetComponent<UILabel>().text);
-		// The clip's end closed the intro and gave its icon back to the pool.
+		Assert.Equal("2000", intro.Find("Animation/Mission Location/Mission-2/Label (Mission)-2-1").GetComponent<UILabel>().text);
+		// The clip's end closed the intro and gave its icons back to the pool.
 		Assert.False(intro.gameObject.activeSelf);
-		Assert.Equal("SCORE", Inst<GPoolManager>().GetComponentInChildren<UISprite>(true).spriteName);
+		Assert.Equal(2, Inst<GPoolManager>().transform.Find("PET").parent.childCount);
 	}
 
 	[Fact]
