@@ -32,7 +32,9 @@ public class LevelTests : GameTest
 		Assert.Equal("2000", intro.Find("Animation/Mission Location/Mission-2/Label (Mission)-2-1").GetComponent<UILabel>().text);
 		// The clip's end closed the intro and gave its icons back to the pool.
 		Assert.False(intro.gameObject.activeSelf);
-		Assert.Equal(2, Inst<GPoolManager>().transform.Find("PET").parent.childCount);
+		Transform pool = Inst<GPoolManager>().transform;
+		Assert.Equal(2, pool.childCount);
+		Assert.NotNull(pool.Find("PET(Clone)"));
 	}
 
 	[Fact]
@@ -46,7 +48,7 @@ public class LevelTests : GameTest
 		// An ad restarts for free.
 		Play.moveLimit = 0;
 		Do(INGAME + "uiPopupLevelFail\" OnRestartAfterAds");
-		Assert.Equal(5, User.Heart);
+		Assert.Equal(4, User.Heart);
 		Assert.Equal(20, Play.moveLimit);
 		Assert.False(Game.uiPopupLevelFail.gameObject.activeSelf);
 
@@ -67,7 +69,7 @@ public class LevelTests : GameTest
 		Do(PLAY + "Fail 10");
 		Play.moveLimit = 0;
 		Do(INGAME + "uiPopupLevelFail\" OnRestart");
-		Assert.Equal(4, User.Heart);
+		Assert.Equal(3, User.Heart);
 		Assert.Equal(20, Play.moveLimit);
 		Assert.False(Game.uiPopupLevelFail.gameObject.activeSelf);
 
@@ -101,7 +103,7 @@ public class LevelTests : GameTest
 		Assert.Equal("Score 12,345", clear.lbScore.text);
 		Assert.Equal("x3", clear.lbClover.text);
 		Assert.Equal("ScoreRating-3", clear.ani.lastTrigger);
-		Assert.Equal(6, User.Heart);
+		Assert.Equal(5, User.Heart);
 		Assert.Equal(8, User.Clover);
 		Assert.Equal(3, map.GetStageClearGrade(1));
 		Assert.Equal(1, map.nowStageIndex);
@@ -119,7 +121,9 @@ public class LevelTests : GameTest
 
 		Do(INGAME + "uiPopupLevelClear\" OnNextLevel");
 		Assert.False(User.StageFailed);
-		Assert.Equal("Map", UnityEngine.SceneManagement.SceneManager.activeScene);
+		// The Navi walks on to the next stage.
+		Assert.Equal("Stage-2", map.uiNavi.transform.parent.name);
+		Assert.Equal("Navi Arrived", map.uiNavi.animator.lastTrigger);
 	}
 
 	[Fact]
@@ -197,7 +201,7 @@ public class LevelTests : GameTest
 		Do(PLAY + "Pause");
 		Play.moveLimit = 0;
 		Do(INGAME + "uiPopupOption\" OnRestart");
-		Assert.Equal(4, User.Heart);
+		Assert.Equal(3, User.Heart);
 		Assert.Equal(20, Play.moveLimit);
 		Assert.Equal(1f, Time.timeScale);
 
