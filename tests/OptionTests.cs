@@ -128,6 +128,13 @@ public class OptionTests : GameTest
 		Do("click uiPopupFBShared OnClickOk");
 		Assert.False(UI.uiPopupFBShared.gameObject.activeSelf);
 		Assert.Equal(1, Inst<PQuestManager>().Get(4).count);
+
+		// The level clear popup shares too.
+		Do("click \"Theme1/Stage-1\" OnClickStage");
+		Do("click \"Popups/uiPopupLevel\" OnGo");
+		Do("click \"UI Root (2D)/Play\" Clear 100 1");
+		Do("click uiPopupLevelClear OnShare");
+		Assert.True(UI.uiPopupFBShared.gameObject.activeSelf);
 	}
 
 	[Fact]
