@@ -1,4 +1,4 @@
-// The Level scene's in-game popups (issue 9): what PUIManager's popups look up, and the mission icons.
+// The Level scene's in-game popups (issue 9): what PUIManager's popups look up.
 using System.Reflection;
 using UnityEngine;
 
@@ -27,11 +27,6 @@ public static partial class Scenes
 		ani.animationEvent = "OnAnimationEnd";
 		Build.Add<PAnimationEvent>(mission, "Animation");
 
-		for (EMission type = EMission.SCORE; type <= EMission.ZOMBIE; type++)
-		{
-			string name = type.ToString();
-			Build.Prefab(PHudMission.GetMissionPrefabName(type), go => Build.Add<UISprite>(go).spriteName = name);
-		}
 		Build.Add<PlayLogic>(root, "Play");
 	}
 

@@ -156,5 +156,11 @@ public static partial class Scenes
 			string name = PItemManager.GetPrefabName(type);
 			Build.Prefab((PItemManager.E_TYPE.Heart > type ? "Prefabs/Booster/" : "Prefabs/Item/") + name, go => Build.Add<UISprite>(go).spriteName = name);
 		}
+		// The mission icons, which the map's level popup and the Level scene's mission intro show.
+		for (EMission type = EMission.SCORE; type <= EMission.ZOMBIE; type++)
+		{
+			string name = type.ToString();
+			Build.Prefab(PHudMission.GetMissionPrefabName(type), go => Build.Add<UISprite>(go).spriteName = name);
+		}
 	}
 }
