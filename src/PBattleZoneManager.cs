@@ -130,7 +130,7 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 	public bool Save(bool cloud)
 	{
 		if (false == cloud && false == changed) return false;
-		PStorage.SetString(cloud, "pvz_bz_listStatus", string.Join("|", m_listStatus.ConvertAll(x => x.ToString()).ToArray()));
+		PStorage.SetList(cloud, "pvz_bz_listStatus", m_listStatus);
 		PStorage.SetInt(cloud, "pvz_bz_battleRemain", (int)System.Math.Ceiling(m_fBattleRemain));
 		PStorage.SetInt(cloud, "pvz_bz_activity", m_nActivity);
 		PStorage.SetInt(cloud, "pvz_bz_invite", m_nInvite);
@@ -142,13 +142,9 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 	public void Load(bool cloud)
 	{
 		m_listStatus.Clear();
-		string str = PStorage.GetString(cloud, "pvz_bz_listStatus", string.Empty);
-		if (false == string.IsNullOrEmpty(str))
+		foreach (string item in PStorage.GetList(cloud, "pvz_bz_listStatus"))
 		{
-			foreach (string item in str.Split('|'))
-			{
-				m_listStatus.Add(PBattleZoneStatus.Parse(item));
-			}
+			m_listStatus.Add(PBattleZoneStatus.Parse(item));
 		}
 		m_fBattleRemain = PStorage.GetInt(cloud, "pvz_bz_battleRemain", 0);
 		m_nActivity = PStorage.GetInt(cloud, "pvz_bz_activity", 0);

@@ -120,7 +120,7 @@ public class PLabManager : MonoBehaviour
 	public bool Save(bool cloud)
 	{
 		if (false == cloud && false == changed) return false;
-		PStorage.SetString(cloud, "pvz_lab_listStatus", string.Join("|", listStatus.ConvertAll(x => x.ToString()).ToArray()));
+		PStorage.SetList(cloud, "pvz_lab_listStatus", listStatus);
 		PStorage.SetInt(cloud, "pvz_lab_isOpenPopup", m_bOpenPopup ? 1 : 0);
 		PStorage.SetInt(cloud, "pvz_lab_newNode", m_nNewNode);
 		if (false == cloud) changed = false;
@@ -130,13 +130,9 @@ public class PLabManager : MonoBehaviour
 	public void Load(bool cloud)
 	{
 		m_listStatus.Clear();
-		string str = PStorage.GetString(cloud, "pvz_lab_listStatus", string.Empty);
-		if (false == string.IsNullOrEmpty(str))
+		foreach (string item in PStorage.GetList(cloud, "pvz_lab_listStatus"))
 		{
-			foreach (string item in str.Split('|'))
-			{
-				m_listStatus.Add(PLabStatus.Parse(item));
-			}
+			m_listStatus.Add(PLabStatus.Parse(item));
 		}
 		m_bOpenPopup = 1 == PStorage.GetInt(cloud, "pvz_lab_isOpenPopup", 0);
 		m_nNewNode = PStorage.GetInt(cloud, "pvz_lab_newNode", 0);

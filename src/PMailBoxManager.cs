@@ -57,12 +57,7 @@ public class PMailBoxManager : MonoBehaviour
 	public bool Save(bool cloud)
 	{
 		if (false == cloud && false == changed) return false;
-		List<string> list = new List<string>();
-		foreach (PMail mail in dic.Values)
-		{
-			list.Add(mail.ToString());
-		}
-		PStorage.SetString(cloud, "pvz_mail_dic", string.Join("|", list.ToArray()));
+		PStorage.SetList(cloud, "pvz_mail_dic", dic.Values);
 		PStorage.SetInt(cloud, "pvz_mail_m_nLastSeq", m_nLastSeq);
 		if (false == cloud) changed = false;
 		return true;
@@ -71,14 +66,10 @@ public class PMailBoxManager : MonoBehaviour
 	public void Load(bool cloud)
 	{
 		dic.Clear();
-		string str = PStorage.GetString(cloud, "pvz_mail_dic", string.Empty);
-		if (false == string.IsNullOrEmpty(str))
+		foreach (string item in PStorage.GetList(cloud, "pvz_mail_dic"))
 		{
-			foreach (string item in str.Split('|'))
-			{
-				PMail mail = PMail.Parse(item);
-				dic[mail.seq] = mail;
-			}
+			PMail mail = PMail.Parse(item);
+			dic[mail.seq] = mail;
 		}
 		m_nLastSeq = PStorage.GetInt(cloud, "pvz_mail_m_nLastSeq", 0);
 		changed = cloud;

@@ -97,7 +97,7 @@ public class PQuestManager : MonoBehaviour
 		{
 			list.Add(string.Format("{0}&{1}&{2}", pair.Key, pair.Value.count, pair.Value.isRewared));
 		}
-		PStorage.SetString(cloud, "pvz_quest_dic", string.Join("|", list.ToArray()));
+		PStorage.SetList(cloud, "pvz_quest_dic", list);
 		PStorage.SetInt(cloud, "pvz_quest_checkLv", m_nCheckLv);
 		if (false == cloud) changed = false;
 		return true;
@@ -106,16 +106,12 @@ public class PQuestManager : MonoBehaviour
 	public void Load(bool cloud)
 	{
 		m_dicStatus.Clear();
-		string str = PStorage.GetString(cloud, "pvz_quest_dic", string.Empty);
-		if (false == string.IsNullOrEmpty(str))
+		foreach (string item in PStorage.GetList(cloud, "pvz_quest_dic"))
 		{
-			foreach (string item in str.Split('|'))
-			{
-				string[] ss = item.Split('&');
-				PQuestStatus status = Get(GValueParse.IntParse(ss[0]));
-				status.count = GValueParse.IntParse(ss[1]);
-				status.isRewared = bool.Parse(ss[2]);
-			}
+			string[] ss = item.Split('&');
+			PQuestStatus status = Get(GValueParse.IntParse(ss[0]));
+			status.count = GValueParse.IntParse(ss[1]);
+			status.isRewared = bool.Parse(ss[2]);
 		}
 		m_nCheckLv = PStorage.GetInt(cloud, "pvz_quest_checkLv", 0);
 		changed = cloud;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Loads every manager's saved state at start, saves each one that has changed while the game
@@ -107,5 +108,17 @@ public class PStorage : MonoBehaviour
 	public static int GetInt(bool cloud, string key, int defaultValue)
 	{
 		return GValueParse.IntParse(GetString(cloud, key, defaultValue.ToString()));
+	}
+
+	// A list is kept as its items' texts joined by '|'.
+	public static void SetList<T>(bool cloud, string key, IEnumerable<T> list)
+	{
+		SetString(cloud, key, string.Join("|", list));
+	}
+
+	public static string[] GetList(bool cloud, string key)
+	{
+		string str = GetString(cloud, key, string.Empty);
+		return string.IsNullOrEmpty(str) ? new string[0] : str.Split('|');
 	}
 }

@@ -30,7 +30,7 @@ public class PTutorialManager : MonoBehaviour
 	public bool Save(bool cloud)
 	{
 		if (false == cloud && false == changed) return false;
-		PStorage.SetString(cloud, "pvz_tutorial_m_listShown", string.Join("|", m_listShown));
+		PStorage.SetList(cloud, "pvz_tutorial_m_listShown", m_listShown);
 		if (false == cloud) changed = false;
 		return true;
 	}
@@ -38,13 +38,9 @@ public class PTutorialManager : MonoBehaviour
 	public void Load(bool cloud)
 	{
 		m_listShown.Clear();
-		string str = PStorage.GetString(cloud, "pvz_tutorial_m_listShown", string.Empty);
-		if (false == string.IsNullOrEmpty(str))
+		foreach (string item in PStorage.GetList(cloud, "pvz_tutorial_m_listShown"))
 		{
-			foreach (string item in str.Split('|'))
-			{
-				m_listShown.Add(GValueParse.IntParse(item));
-			}
+			m_listShown.Add(GValueParse.IntParse(item));
 		}
 		changed = cloud;
 	}

@@ -146,12 +146,7 @@ public class PUserManager : MonoBehaviour
 		PStorage.SetInt(cloud, "pvz_usr_push", m_bPush ? 1 : 0);
 		PStorage.SetString(cloud, "pvz_usr_dailyGift", m_strDailyGift);
 		PStorage.SetInt(cloud, "pvz_usr_dailyGiftCnt", m_nDailyGiftCnt);
-		List<string> list = new List<string>();
-		foreach (PDailyGiftStatus status in listDailyGiftStatus)
-		{
-			list.Add(status.ToString());
-		}
-		PStorage.SetString(cloud, "pvz_usr_dailyGiftStatus", string.Join("|", list.ToArray()));
+		PStorage.SetList(cloud, "pvz_usr_dailyGiftStatus", listDailyGiftStatus);
 		if (false == cloud) changed = false;
 		return true;
 	}
@@ -169,13 +164,9 @@ public class PUserManager : MonoBehaviour
 		m_strDailyGift = PStorage.GetString(cloud, "pvz_usr_dailyGift", string.Empty);
 		m_nDailyGiftCnt = PStorage.GetInt(cloud, "pvz_usr_dailyGiftCnt", 0);
 		listDailyGiftStatus.Clear();
-		string str = PStorage.GetString(cloud, "pvz_usr_dailyGiftStatus", string.Empty);
-		if (false == string.IsNullOrEmpty(str))
+		foreach (string item in PStorage.GetList(cloud, "pvz_usr_dailyGiftStatus"))
 		{
-			foreach (string item in str.Split('|'))
-			{
-				listDailyGiftStatus.Add(PDailyGiftStatus.Parse(item));
-			}
+			listDailyGiftStatus.Add(PDailyGiftStatus.Parse(item));
 		}
 		// A cloud load is newer than the local save, so it is written at once.
 		changed = cloud;
