@@ -76,6 +76,7 @@ public class PUIPopupLevelFail : PUIBase
 		// bought.
 		if (0 >= GSingletonMono<PUserManager>.Inst.Heart) {
 			// 팝업 상점을 부름
+			gameObject.SetActive( false );
 			GSingletonMono<PWorldMapUIManager>.Inst.uiPopupHeartShop.inGameContinue = true;
 			GSingletonMono<PWorldMapUIManager>.Inst.uiPopupHeartShop.gameObject.SetActive( true );
 			GSingletonMono<PWorldMapUIManager>.Inst.uiPopupHeartShop.Init( this.Restart );

@@ -78,6 +78,7 @@ public class LevelTests : GameTest
 		Do(PLAY + "Fail 10");
 		Do(INGAME + "uiPopupLevelFail\" OnRestart");
 		Assert.True(shop.inGameContinue);
+		Assert.False(Game.uiPopupLevelFail.gameObject.activeSelf);
 		Do("click \"Popups/uiPopupHeartShop\" OnClose");
 		Assert.False(shop.inGameContinue);
 		Assert.True(Game.uiPopupLevelFail.gameObject.activeSelf);
@@ -90,6 +91,7 @@ public class LevelTests : GameTest
 		Assert.Equal(7, User.Heart);
 		Assert.Equal(20, Play.moveLimit);
 		Assert.False(shop.inGameContinue);
+		Assert.False(Game.uiPopupLevelFail.gameObject.activeSelf);
 	}
 
 	[Fact]
