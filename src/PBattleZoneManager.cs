@@ -11,8 +11,10 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 
 	private List<PBattleZoneStatus> m_listStatus = new List<PBattleZoneStatus>();
 	private float m_fBattleRemain;
+	// Set the frame the battle's result is added: the battle is still on until the next frame.
+	private bool m_bEnding;
 	private int m_nActivity;
-	// One bit for each FB slot position invited.
+	// The friends invited, up to one for each of the three FB slots.
 	private int m_nInvite;
 	private bool m_bOpenPopup;
 
@@ -30,20 +32,12 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 
 	public int facebookCount
 	{
-		get
-		{
-			int count = 0;
-			for (int bits = m_nInvite; 0 != bits; bits >>= 1)
-			{
-				count += bits & 1;
-			}
-			return count;
-		}
+		get { return m_nInvite; }
 	}
 
 	public bool IsPlay
 	{
-		get { return 0 < m_fBattleRemain; }
+		get { return 0 < m_fBattleRemain || m_bEnding; }
 	}
 
 	public void StartBattle()
@@ -65,7 +59,7 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 
 	public void AddInvite(int pos)
 	{
-		m_nInvite |= 1 << pos;
+		m_nInvite = Mathf.Min(3, m_nInvite + 1);
 		changed = true;
 	}
 
@@ -96,14 +90,22 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 		changed = true;
 	}
 
-	// When the battle's time is up its result is added, won by a chance that each activity point
-	// and invited friend raises; the invites are spent.
 	void Update()
 	{
+		m_bEnding = false;
 		if (false == IsPlay) return;
 		m_fBattleRemain -= Time.deltaTime;
 		if (IsPlay) return;
+		End();
+	}
 
+	// When the battle's time is up its result is added, won by a chance that each activity point
+	// and invited friend raises; the invites are spent. The battle counts as on until the next
+	// frame, so an open popup adds the result to its timeline.
+	void End()
+	{
+		m_fBattleRemain = 0;
+		m_bEnding = true;
 		PBattleZoneStatus status = new PBattleZoneStatus();
 		int percent = PConfig.BATTLE_WIN_PERCENT + m_nActivity * PConfig.BATTLE_WIN_ACTIVITY_PERCENT + facebookCount * PConfig.BATTLE_WIN_INVITE_PERCENT;
 		status.isWin = Random.Range(0, 100) < percent;
@@ -115,7 +117,7 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 		m_listStatus.Add(status);
 		m_nInvite = 0;
 		changed = true;
-		Debug.Log("PBattleZoneManager:Update() isWin=" + status.isWin + " percent=" + percent);
+		Debug.Log("PBattleZoneManager:End() isWin=" + status.isWin + " percent=" + percent);
 	}
 
 	/// <summary>
@@ -147,6 +149,7 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 			m_listStatus.Add(PBattleZoneStatus.Parse(item));
 		}
 		m_fBattleRemain = PStorage.GetInt(cloud, "pvz_bz_battleRemain", 0);
+		m_bEnding = false;
 		m_nActivity = PStorage.GetInt(cloud, "pvz_bz_activity", 0);
 		m_nInvite = PStorage.GetInt(cloud, "pvz_bz_invite", 0);
 		m_bOpenPopup = 1 == PStorage.GetInt(cloud, "pvz_bz_isOpenPopup", 0);

@@ -215,12 +215,13 @@ public class LabTests : GameTest, IDisposable
 	[Fact]
 	public void BattleEndsInWinOrDefeatNode()
 	{
+		// The open popup shows the result as the battle ends.
 		Load("Map");
 		Draw(0);
-		Zone.StartBattle();
-		Runtime.Frame(PConfig.BATTLE_SEC);
 		UI.uiPopupBattleZone.gameObject.SetActive(true);
-		Do("wait 0.1");
+		Do("click Popups/uiPopupBattleZone OnFight");
+		Do("wait " + PConfig.BATTLE_SEC);
+		Assert.True(UI.uiPopupBattleZone.tmBtnFight.gameObject.activeSelf);
 		Assert.Equal("We beat the rival club! Here is your prize.", Text("BattleZone Timeline (Win)(Clone)/lbMsg"));
 		Assert.True(Shown("BattleZone Timeline (Win)(Clone)/tmIcon/Booster-0(Clone)"));
 		Do("click \"BattleZone Timeline (Win)(Clone)\" OnReceive");
@@ -254,6 +255,18 @@ public class LabTests : GameTest, IDisposable
 		Do("click \"FB Friend-1/Button (FB Add)\"");
 		Assert.Equal(1, Zone.facebookCount);
 		Assert.True(Shown("FB Friend-3/Invited"));
+		Assert.False(Shown("FB Friend-2/Invited"));
+
+		// Each invite counts, whichever slot sends it, and raises the battle's win chance.
+		Do("click \"FB Friend-1/Button (FB Add)\"");
+		Do("click \"FB Friend-1/Button (FB Add)\"");
+		Assert.Equal(3, Zone.facebookCount);
+		Assert.True(Shown("FB Friend-1/Invited") && Shown("FB Friend-2/Invited"));
+		Assert.False(Shown("FB Friend-1/Button (FB Add)"));
+		Do("click Popups/uiPopupBattleZone OnFight");
+		Do("wait " + PConfig.BATTLE_SEC);
+		Assert.Contains(log, l => l.Contains("percent=45"));
+		Assert.Equal(0, Zone.facebookCount);
 		Inst<GFaceBookManager>().Logout();
 	}
 
