@@ -90,11 +90,14 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 		changed = true;
 	}
 
+	// The save holds the moment the battle ends, written again each second.
 	void Update()
 	{
 		m_bEnding = false;
 		if (false == IsPlay) return;
+		int sec = (int)System.Math.Ceiling(m_fBattleRemain);
 		m_fBattleRemain -= Time.deltaTime;
+		if (sec != (int)System.Math.Ceiling(m_fBattleRemain)) changed = true;
 		if (IsPlay) return;
 		End();
 	}
@@ -133,7 +136,7 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 	{
 		if (false == cloud && false == changed) return false;
 		PStorage.SetList(cloud, "pvz_bz_listStatus", m_listStatus);
-		PStorage.SetInt(cloud, "pvz_bz_battleRemain", (int)System.Math.Ceiling(m_fBattleRemain));
+		PStorage.SetString(cloud, "pvz_bz_battleEnd", 0 < m_fBattleRemain ? PRemainTime.After(m_fBattleRemain) : string.Empty);
 		PStorage.SetInt(cloud, "pvz_bz_activity", m_nActivity);
 		PStorage.SetInt(cloud, "pvz_bz_invite", m_nInvite);
 		PStorage.SetInt(cloud, "pvz_bz_isOpenPopup", m_bOpenPopup ? 1 : 0);
@@ -148,11 +151,14 @@ public class PBattleZoneManager : GSingletonMono<PBattleZoneManager>
 		{
 			m_listStatus.Add(PBattleZoneStatus.Parse(item));
 		}
-		m_fBattleRemain = PStorage.GetInt(cloud, "pvz_bz_battleRemain", 0);
+		string end = PStorage.GetString(cloud, "pvz_bz_battleEnd", string.Empty);
+		m_fBattleRemain = PRemainTime.Until(end, 0);
 		m_bEnding = false;
 		m_nActivity = PStorage.GetInt(cloud, "pvz_bz_activity", 0);
 		m_nInvite = PStorage.GetInt(cloud, "pvz_bz_invite", 0);
 		m_bOpenPopup = 1 == PStorage.GetInt(cloud, "pvz_bz_isOpenPopup", 0);
 		changed = cloud;
+		// A battle whose time came up while the game was closed ends now, as it would have while open.
+		if (false == string.IsNullOrEmpty(end) && 0 >= m_fBattleRemain) End();
 	}
 }

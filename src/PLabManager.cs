@@ -89,13 +89,17 @@ public class PLabManager : MonoBehaviour
 		changed = true;
 	}
 
-	// A making slot whose time is up turns FINISH, or FAIL by PConfig.LAB_FAIL_PERCENT, and is new.
+	// A making slot whose time is up turns FINISH, or FAIL by PConfig.LAB_FAIL_PERCENT, and is new;
+	// after a load, so does one whose time came up while the game was closed. The save holds the
+	// moment each slot is done, written again each second.
 	void Update()
 	{
 		foreach (PLabStatus status in listStatus)
 		{
 			if (PLabStatus.E_TYPE.PENDING != status.type) continue;
+			int sec = (int)System.Math.Ceiling(status.remain);
 			status.remain -= Time.deltaTime;
+			if (sec != (int)System.Math.Ceiling(status.remain)) changed = true;
 			if (0 < status.remain) continue;
 
 			status.type = (Random.Range(0, 100) < PConfig.LAB_FAIL_PERCENT) ? PLabStatus.E_TYPE.FAIL : PLabStatus.E_TYPE.FINISH;

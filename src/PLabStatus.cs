@@ -1,5 +1,6 @@
 /// <summary>
-/// One laboratory slot's state, with the game seconds left while it is making its item.
+/// One laboratory slot's state, with the game seconds left while it is making its item; it is
+/// kept as the moment the item is done, so the time the game is closed counts.
 /// </summary>
 public class PLabStatus
 {
@@ -23,7 +24,7 @@ public class PLabStatus
 
 	public override string ToString()
 	{
-		return string.Format("{0}&{1}&{2}", (int)type, isNew, (int)System.Math.Ceiling(remain));
+		return string.Format("{0}&{1}&{2}", (int)type, isNew, PRemainTime.After(remain));
 	}
 
 	public static PLabStatus Parse(string str)
@@ -32,7 +33,7 @@ public class PLabStatus
 		PLabStatus status = new PLabStatus();
 		status.type = (E_TYPE)GValueParse.IntParse(ss[0]);
 		status.isNew = bool.Parse(ss[1]);
-		status.remain = GValueParse.IntParse(ss[2]);
+		status.remain = PRemainTime.Until(ss[2], 0);
 		return status;
 	}
 }

@@ -52,4 +52,24 @@ public class PRemainTime
 	{
 		return m_expire.ToString(FORMAT, CultureInfo.InvariantCulture);
 	}
+
+	/// <summary>
+	/// The moment the seconds from now end, as ToString writes it.
+	/// </summary>
+	public static string After(float seconds)
+	{
+		PRemainTime time = new PRemainTime();
+		time.Reset(0, 0, (int)Math.Ceiling(seconds));
+		return time.ToString();
+	}
+
+	/// <summary>
+	/// Seconds from now to the moment in the text, below 0 once it has passed; the fallback when
+	/// the text is not a time.
+	/// </summary>
+	public static float Until(string str, float fallback)
+	{
+		PRemainTime time = new PRemainTime();
+		return time.Attach(str) ? (float)(time.m_expire - DateTime.Now).TotalSeconds : fallback;
+	}
 }

@@ -103,7 +103,8 @@ public class PUserManager : MonoBehaviour
 	}
 
 	// A heart comes every HEART_CHARGE_SEC of game time while below the maximum; hearts above it
-	// (bought or mailed) do not recharge.
+	// (bought or mailed) do not recharge. After a load the hearts that came due while the game was
+	// closed come at once. The save holds the moment of the next heart, written again each second.
 	void Update()
 	{
 		if (PConfig.HEART_MAX <= Heart)
@@ -111,12 +112,14 @@ public class PUserManager : MonoBehaviour
 			m_fHeartCharge = PConfig.HEART_CHARGE_SEC;
 			return;
 		}
+		int sec = HeartExpireSec;
 		m_fHeartCharge -= Time.deltaTime;
 		while (0 >= m_fHeartCharge && PConfig.HEART_MAX > Heart)
 		{
 			Heart++;
 			m_fHeartCharge += PConfig.HEART_CHARGE_SEC;
 		}
+		if (sec != HeartExpireSec) changed = true;
 	}
 
 	/// <summary>
@@ -139,7 +142,7 @@ public class PUserManager : MonoBehaviour
 		PStorage.SetInt(cloud, "pvz_usr_heart", Heart);
 		PStorage.SetInt(cloud, "pvz_usr_berry", Berry);
 		PStorage.SetInt(cloud, "pvz_usr_clover", Clover);
-		PStorage.SetInt(cloud, "pvz_usr_heartCharge", (int)m_fHeartCharge);
+		PStorage.SetString(cloud, "pvz_usr_heartEnd", PRemainTime.After(m_fHeartCharge));
 		PStorage.SetInt(cloud, "pvz_usr_stageFailed", m_bStageFailed ? 1 : 0);
 		PStorage.SetInt(cloud, "pvz_usr_bgmMute", m_bBgmMute ? 1 : 0);
 		PStorage.SetInt(cloud, "pvz_usr_sfxMute", m_bSfxMute ? 1 : 0);
@@ -156,7 +159,7 @@ public class PUserManager : MonoBehaviour
 		m_cvHeart.value = PStorage.GetInt(cloud, "pvz_usr_heart", PConfig.START_HEART);
 		m_cvBerry.value = PStorage.GetInt(cloud, "pvz_usr_berry", PConfig.START_BERRY);
 		m_cvClover.value = PStorage.GetInt(cloud, "pvz_usr_clover", PConfig.START_CLOVER);
-		m_fHeartCharge = PStorage.GetInt(cloud, "pvz_usr_heartCharge", PConfig.HEART_CHARGE_SEC);
+		m_fHeartCharge = PRemainTime.Until(PStorage.GetString(cloud, "pvz_usr_heartEnd", string.Empty), PConfig.HEART_CHARGE_SEC);
 		m_bStageFailed = 1 == PStorage.GetInt(cloud, "pvz_usr_stageFailed", 0);
 		m_bBgmMute = 1 == PStorage.GetInt(cloud, "pvz_usr_bgmMute", 0);
 		m_bSfxMute = 1 == PStorage.GetInt(cloud, "pvz_usr_sfxMute", 0);

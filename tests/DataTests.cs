@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -52,6 +55,47 @@ public class DataTests : GameTest
 		Assert.Equal(1, map.uiNavi.nowStageIndex);
 		Assert.Equal(berry, Inst<PUserManager>().Berry);
 		Assert.Equal(heart, Inst<PUserManager>().Heart);
+	}
+
+	/// <summary>
+	/// A restart after the game was closed for the seconds: nothing in memory, and the saved
+	/// moments of the heart, lab and battle timers come that much sooner.
+	/// </summary>
+	static void Restart(int closed)
+	{
+		Runtime.Reset();
+		PlayerPrefs.Reload();
+		foreach (string key in new[] { "pvz_usr_heartEnd", "pvz_lab_listStatus", "pvz_bz_battleEnd" })
+		{
+			PlayerPrefs.SetString(key, Regex.Replace(PlayerPrefs.GetString(key), @"\d{14}", m => DateTime.ParseExact(m.Value, "yyyyMMddHHmmss",
+				CultureInfo.InvariantCulture).AddSeconds(-closed).ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture)));
+		}
+		IntroTests.StartIntro();
+	}
+
+	[Fact]
+	public void TimersKeepTheirTimeAcrossARestartAndCountTheTimeClosed()
+	{
+		IntroTests.StartIntro();
+		Inst<PUserManager>().Heart = 3;
+		Inst<PLabManager>().SetStatus(0, PLabStatus.E_TYPE.PENDING);
+		Inst<PBattleZoneManager>().StartBattle();
+		Do("wait 200");
+
+		Restart(0);
+		Assert.Equal(3, Inst<PUserManager>().Heart);
+		Assert.InRange(Inst<PUserManager>().HeartExpireSec, 1595, 1600);
+		Assert.InRange(Inst<PLabManager>().GetRemainSeconds(0), 95, 100);
+		Assert.StartsWith("26:", Inst<PBattleZoneManager>().GetRemainBattleTime());
+
+		// 2000 s closed: a heart came and the next is 1400 s off; the lab item and the battle ended.
+		Restart(2000);
+		Assert.Equal(4, Inst<PUserManager>().Heart);
+		Assert.InRange(Inst<PUserManager>().HeartExpireSec, 1395, 1400);
+		Assert.NotEqual(PLabStatus.E_TYPE.PENDING, Inst<PLabManager>().Get(0).type);
+		Assert.Equal(1, Inst<PLabManager>().IsNewNode());
+		Assert.False(Inst<PBattleZoneManager>().IsPlay);
+		Assert.Equal(1, Inst<PBattleZoneManager>().GetNewCount());
 	}
 
 	[Fact]
