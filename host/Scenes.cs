@@ -77,7 +77,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>Stages a theme holds: the number of playable stages, then an optional lock node.</summary>
-	static readonly int[][] Themes = { new[] { 1, 2, 3, 4, 5 }, new[] { 6, 7, 8, 9, 10, 11, 12 } };
+	static readonly int[][] Themes = { new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 }, new[] { 17, 18, 19, 20, 21, 22 } };
 
 	static void Map()
 	{
@@ -122,7 +122,7 @@ public static partial class Scenes
 			}
 			if (0 == t)
 			{
-				GameObject lockNode = Build.Path(theme, "Lock-5-1");
+				GameObject lockNode = Build.Path(theme, "Lock-16-1");
 				lockNode.transform.localPosition = new Vector3(0, 150 * Themes[t].Length - y - 75, 0);
 				Build.Add<UISprite>(lockNode, "Sprite (StageBtn)");
 				Build.Add<UISprite>(lockNode, "Stage Lock (Deco)");

@@ -51,6 +51,26 @@ public abstract class GameTest : IDisposable
 		return Program.Command(command);
 	}
 
+	/// <summary>
+	/// On the map, plays each stage from the current level to the one before lv and clears it at
+	/// grade 3, releasing the lock after stage 16 by its 16 flowers.
+	/// </summary>
+	protected static void PlayTo(int lv)
+	{
+		for (int id = GSingletonMono<PWorldMapManager>.Inst.Lv; id < lv; id++)
+		{
+			Do("click Stage-" + id + " OnClickStage");
+			Do("click Popups/uiPopupLevel OnGo");
+			Do("click Play Clear 20000 3");
+			Do("click InGame/uiPopupLevelClear OnNextLevel");
+			if (16 == id)
+			{
+				Do("click Lock-16-1 OnClickStage");
+				Do("click Popups/uiPopupLevelLocked OnReleaseByFlower");
+			}
+		}
+	}
+
 	protected static T Inst<T>() where T : MonoBehaviour
 	{
 		return GSingletonMono<T>.Inst;

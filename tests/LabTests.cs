@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -21,15 +19,6 @@ public class LabTests : GameTest, IDisposable
 
 	static void Draw(double value) => UnityEngine.Random.generator = new FixedRandom { value = value };
 
-	// The level is the stage ID of the progress index; the host map has stages 1..12 only.
-	static void SetLv(int lv)
-	{
-		FieldInfo f = typeof(PWorldMapManager).GetField("m_hashStageID", BindingFlags.Instance | BindingFlags.NonPublic);
-		((Dictionary<int, int>)f.GetValue(Inst<PWorldMapManager>()))[100] = lv;
-		Inst<PWorldMapManager>().nowStageIndex = 100;
-		Do("wait 0.1");
-	}
-
 	static string Text(string path) => GameObject.Find(path).GetComponent<UILabel>().text;
 	static bool Shown(string path) => null != GameObject.Find(path);
 
@@ -43,7 +32,7 @@ public class LabTests : GameTest, IDisposable
 		Load("Map");
 		Assert.False(Inst<PHudLab>().sub.activeSelf);
 
-		SetLv(4);
+		PlayTo(4);
 		Assert.True(Inst<PHudLab>().sub.activeSelf);
 		Assert.Equal("The lab is open. Take a look around!", UI.uiPopupNotification.lbMsg.text);
 		Do("click Popups/uiPopupNotification OnYes");
@@ -60,7 +49,7 @@ public class LabTests : GameTest, IDisposable
 	{
 		Load("Map");
 		Lab.isOpenPopup = true;
-		SetLv(4);
+		PlayTo(4);
 		Draw(0.99);
 		Lab.SetStatus(0, PLabStatus.E_TYPE.PENDING);
 		Lab.Get(0).remain = 0;
@@ -172,7 +161,7 @@ public class LabTests : GameTest, IDisposable
 		Load("Map");
 		Assert.False(Inst<PHudBattlezone>().sub.activeSelf);
 		Lab.isOpenPopup = true;
-		SetLv(21);
+		PlayTo(21);
 		Assert.True(Inst<PHudBattlezone>().sub.activeSelf);
 		Assert.Equal("The battle zone is open!", UI.uiPopupNotification.lbMsg.text);
 		Do("click Popups/uiPopupNotification OnYes");

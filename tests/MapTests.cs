@@ -27,8 +27,8 @@ public class MapTests : GameTest
 	public void MapInitReadsStagesLockAndRewardNodesFromTheScene()
 	{
 		Load("Map");
-		Assert.Equal(new[] { 1, 5, 5, 6, 12 }, new[] { Map.GetStageID(0), Map.GetStageID(4), Map.GetStageID(5), Map.GetStageID(6), Map.GetStageID(12) });
-		PUIStage lockNode = Stage("Theme1/Lock-5-1");
+		Assert.Equal(new[] { 1, 16, 16, 17, 22 }, new[] { Map.GetStageID(0), Map.GetStageID(15), Map.GetStageID(16), Map.GetStageID(17), Map.GetStageID(22) });
+		PUIStage lockNode = Stage("Theme1/Lock-16-1");
 		Assert.True(lockNode.lockStage);
 		Assert.Equal(1, lockNode.stageID);
 		Assert.True(Stage("Theme1/Stage-5").reward);
@@ -66,30 +66,28 @@ public class MapTests : GameTest
 	[Fact]
 	public void LockReleasesBySixteenFlowers()
 	{
-		for (int id = 1; id <= 16; id++) Map.UpdateStageClearGrade(id, 3);
-		LoadAt(5);
-		Do("click \"Theme1/Lock-5-1\" OnClickStage");
+		Load("Map");
+		PlayTo(17);
 		Assert.Equal("16/16", UI.uiPopupLevelLocked.lbFlower.text);
-		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByFlower");
-		Assert.Equal(6, Map.nowStageIndex);
-		Assert.Equal("Stage-6", Map.uiNavi.transform.parent.name);
+		Assert.Equal(17, Map.nowStageIndex);
+		Assert.Equal("Stage-17", Map.uiNavi.transform.parent.name);
 	}
 
 	[Fact]
 	public void LockReleasesByTenBerriesOrOpensTheNotEnoughPopup()
 	{
 		Map.UpdateStageClearGrade(1, 1);
-		LoadAt(5);
+		LoadAt(16);
 		Inst<PUserManager>().Berry = 9;
-		Do("click \"Theme1/Lock-5-1\" OnClickStage");
+		Do("click \"Theme1/Lock-16-1\" OnClickStage");
 		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByBerry");
 		Assert.True(UI.uiPopupNotEnoughBerry.gameObject.activeSelf);
-		Assert.Equal(5, Map.nowStageIndex);
+		Assert.Equal(16, Map.nowStageIndex);
 
 		Inst<PUserManager>().Berry = 10;
 		Do("click " + POPUPS + "uiPopupLevelLocked\" OnReleaseByBerry");
 		Assert.Equal(0, Inst<PUserManager>().Berry);
-		Assert.Equal(6, Map.nowStageIndex);
+		Assert.Equal(17, Map.nowStageIndex);
 	}
 
 	[Fact]
@@ -99,7 +97,7 @@ public class MapTests : GameTest
 		Do("click \"HUD/TestEditLevel\" OnClearLevel");
 		Do("click " + POPUPS + "uiPopupLevelReward\" OnConfirm");
 		Assert.Equal(5, Assert.Single(Inst<PMailBoxManager>().dic).Value.lv);
-		Assert.Equal("Lock-5-1", Map.uiNavi.transform.parent.name);
+		Assert.Equal("Stage-6", Map.uiNavi.transform.parent.name);
 
 		// Back on the reward node and past it again: no second reward.
 		Map.Reset();
@@ -112,7 +110,7 @@ public class MapTests : GameTest
 	[Fact]
 	public void PastTheLastNodeTheMaxClearPopupOpens()
 	{
-		LoadAt(12);
+		LoadAt(22);
 		Do("click \"HUD/TestEditLevel\" OnClearLevel");
 		Assert.True(UI.uiPopupLevelMaxClear.gameObject.activeSelf);
 	}
