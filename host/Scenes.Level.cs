@@ -32,7 +32,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The board's part (not written): `click "UI Root (2D)/Play" METHOD` opens the in-game popups
-	/// as the play logic and the pause button would.
+	/// as the play logic, the pause button and the booster bar would.
 	/// </summary>
 	public class PlayLogic : MonoBehaviour
 	{
@@ -54,5 +54,13 @@ public static partial class Scenes
 		public void ZombieDie() { UI.uiPopupZombieDie.gameObject.SetActive(true); }
 		public void ZombieDieGift() { UI.uiPopupZombieDieGift.gameObject.SetActive(true); }
 		public void Pause() { UI.uiPopupOption.gameObject.SetActive(true); }
+
+		/// <summary>The booster bar's button of a booster: its purchase popup, for that type.</summary>
+		public void Booster(int type)
+		{
+			PUIPopupBossterPurchase popup = GSingletonMono<PWorldMapUIManager>.Inst.GetComponentInChildren<PUIPopupBossterPurchase>(true);
+			popup.gameObject.SetActive(true);
+			popup.type = (PItemManager.E_TYPE)type;
+		}
 	}
 }

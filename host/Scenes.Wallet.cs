@@ -23,8 +23,9 @@ public static partial class Scenes
 			}
 		}
 
-		// Nothing in the scripts opens the booster purchase popup; it sits closed beside the others.
-		// Its icon goes into the item slot, which shows the stock of that booster.
+		// The booster purchase popup sits closed beside the others; in the Level scene, Play opens it
+		// as the board's booster bar would. Its icon goes into the item slot, which shows the stock of
+		// that booster.
 		PUIPopupBossterPurchase purchase = Build.Add<PUIPopupBossterPurchase>(ui.gameObject, "uiPopupBossterPurchase");
 		purchase.tmParent = purchase.uiItemSlot.tmIcon;
 		purchase.gameObject.SetActive(false);

@@ -194,9 +194,10 @@ public class WalletTests : GameTest
 	public void BoosterPurchaseShowsTheBoosterAndBuysIt()
 	{
 		Load("Map");
+		Click("Theme1/Stage-1", "OnClickStage");
+		Click(POP + "uiPopupLevel", "OnGo");
+		Do("click Play Booster 5");
 		PUIPopupBossterPurchase popup = UI.transform.Find("uiPopupBossterPurchase").GetComponent<PUIPopupBossterPurchase>();
-		popup.gameObject.SetActive(true);
-		Click(POP + "uiPopupBossterPurchase", "set_type 5");
 		Assert.Equal("1", popup.uiLabelQty.text);
 		Assert.Equal("Clears every block of one color", popup.uiLabelDesc.text);
 		Assert.Equal("12", popup.uiLabelPrice.text);
