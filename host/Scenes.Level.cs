@@ -32,11 +32,21 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The board's part (not written): `click "UI Root (2D)/Play" METHOD` opens the in-game popups
-	/// as the play logic, the pause button and the booster bar would.
+	/// as the play logic, the pause button and the booster bar would; its labels show the moves
+	/// left and the score, as the board's HUD would.
 	/// </summary>
 	public class PlayLogic : MonoBehaviour
 	{
+		public UILabel lbMoves;
+		public UILabel lbScore;
+
 		static PUIManager UI { get { return GSingletonMono<PUIManager>.Inst; } }
+
+		void Update()
+		{
+			lbMoves.text = GSingletonMono<PPlayManager>.Inst.moveLimit.ToString();
+			lbScore.text = GSingletonMono<PPlayManager>.Inst.score.ToString();
+		}
 
 		public void Fail(int score)
 		{

@@ -101,6 +101,7 @@ public class LevelTests : GameTest
 		Do(PLAY + "Clear 12345 3");
 		PUIPopupLevelClear clear = Game.uiPopupLevelClear;
 		Assert.Equal("Score 12,345", clear.lbScore.text);
+		Assert.Contains("lbScore \"12345\"", Do("show Play"));
 		Assert.Equal("x3", clear.lbClover.text);
 		Assert.Equal("ScoreRating-3", clear.ani.lastTrigger);
 		Assert.Equal(5, User.Heart);
@@ -153,10 +154,11 @@ public class LevelTests : GameTest
 		StartLevel();
 		Inst<GAdmobManager>().RequestAds();
 		User.Berry = 5;
+		Assert.Contains("lbMoves \"20\"", Do("show Play"));
 		Do(PLAY + "OutOfMoves");
 		Do(INGAME + "uiPopupOutOfMoves\" OnAddMoves");
 		Assert.Equal(2, User.Berry);
-		Assert.Equal(5, Play.moveLimit);
+		Assert.Contains("lbMoves \"5\"", Do("show Play"));
 		Assert.False(Game.uiPopupOutOfMoves.gameObject.activeSelf);
 
 		Do(PLAY + "OutOfMoves");
