@@ -10,6 +10,8 @@ public static partial class Scenes
 		GameObject wheel = Build.Path(ui.uiPopupRoulette.gameObject, "Animation/Roulette");
 		wheel.AddComponent<PAnimationEvent>();
 		Build.Add<Animator>(wheel).animationEvent = "OnAnimationEnd";
+		// The result's prize text sits in the prize part, which a blank hides.
+		ui.uiPopupRouletteResult.lbMsg.transform.parent = ui.uiPopupRouletteResult.goGetItem.transform;
 
 		// The day slots, whose parts PUIPopupDailyGiftNode links by path.
 		for (int day = 1; day <= 7; day++)
@@ -29,7 +31,8 @@ public static partial class Scenes
 
 		Build.Prefab("Prefabs/Popup/Worldmap/MailBox List", go => Build.Add<PUIPopupMailBoxNode>(go));
 		// A quest node shows its progress and buttons inside tmPending and a rewarded quest's text
-		// inside tmRecved; the Get button of a finished quest calls the node.
+		// inside tmRecved; the Get button of a finished quest and the pending button of an
+		// unfinished one call the node.
 		Build.Prefab("Prefabs/Popup/Worldmap/Quest List", go =>
 		{
 			PUIPopupQuestNode node = go.AddComponent<PUIPopupQuestNode>();
@@ -43,6 +46,9 @@ public static partial class Scenes
 			UIButtonMessage get = node.tmBtnGet.gameObject.AddComponent<UIButtonMessage>();
 			get.target = go;
 			get.functionName = "OnGet";
+			UIButtonMessage pending = node.tmBtnPending.gameObject.AddComponent<UIButtonMessage>();
+			pending.target = go;
+			pending.functionName = "OnPending";
 		});
 		foreach (string icon in new[] { "Level-Flower", "Level-Reward", "Level-Lock", "Contents-Spin", "Contents-Lab", "Contents-Share", "Contents-BattleZone" })
 		{

@@ -62,7 +62,10 @@ public class RewardTests : GameTest
 		Assert.Contains("lbCount \"1/1\"", screen);
 		Assert.Contains("lbCount \"0/1\"", screen);
 		Assert.DoesNotContain("Receive 1 item from the lab", screen);
+		Do("click tmBtnPending");
+		Assert.False(UI.uiPopupQuest.gameObject.activeSelf);
 
+		Do("click HUD/PHudQuest");
 		Do("click tmBtnGet");
 		Assert.True(quest.Get(1).isRewared);
 		Assert.Equal(Item.Clover, Inst<PMailBoxManager>().dic[1].itemType);
@@ -148,6 +151,7 @@ public class RewardTests : GameTest
 			Do("click uiPopupRoulette OnSpin");
 			Assert.Equal(0, user.Clover);
 			bool won = UI.uiPopupRouletteResult.goGetItem.activeSelf;
+			Assert.Equal(won, Do("show uiPopupRouletteResult").Contains("lbMsg"));
 			Assert.Equal(won ? mails + 1 : mails, mail.AlertCount());
 			prize |= won;
 			blank |= !won;
