@@ -98,7 +98,8 @@ public static partial class Scenes
 		Build.Add<UIScrollView>(dynamic);
 
 		// Stage nodes climb the map 150 apart; theme 1 ends with the lock node of lock 1, and
-		// stage 5 is a reward node. Each stage has a decoration that shows it cleared.
+		// stage 5 is a reward node. Each stage has a decoration whose Clear part, hidden until
+		// PWorldMapManager switches it on, shows it cleared.
 		int y = 0;
 		for (int t = 0; t < Themes.Length; t++)
 		{
@@ -119,6 +120,7 @@ public static partial class Scenes
 				Build.Path(deco, "Default");
 				Build.Add<Animator>(deco, "Clear/Animation");
 				Build.Add<ParticleSystem>(deco, "Clear/Animation");
+				Build.Path(deco, "Clear").SetActive(false);
 			}
 			if (0 == t)
 			{
@@ -145,7 +147,14 @@ public static partial class Scenes
 	static void Prefabs()
 	{
 		Build.Prefab("Prefabs/Worldmap/Navi", go => Build.Add<Animator>(go, "Animation"));
-		Build.Prefab("Prefabs/Worldmap/Help", go => Build.Add<PUIWorldMapHelp>(go));
+		// The help marker's clip ends with the event that takes the marker away.
+		Build.Prefab("Prefabs/Worldmap/Help", go =>
+		{
+			Build.Add<PUIWorldMapHelp>(go);
+			Animator ani = Build.Add<Animator>(go);
+			ani.playOnEnable = true;
+			ani.animationEvent = "OnTweenEndAnimation";
+		});
 		for (int n = 1; n <= 3; n++)
 		{
 			Build.Prefab("Prefabs/Worldmap/Level Rating on Map-" + n, go => Build.Add<Animator>(go, "Animation"));

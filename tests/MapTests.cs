@@ -26,16 +26,22 @@ public class MapTests : GameTest
 	[Fact]
 	public void MapInitReadsStagesLockAndRewardNodesFromTheScene()
 	{
-		Load("Map");
+		// The help marker stands on the stage after the current one until its clip ends.
+		SceneManager.LoadScene("Map");
+		Runtime.Frame(Program.STEP);
+		Assert.NotNull(GameObject.Find("Theme1/Stage-2/Help(Clone)"));
+		Program.Settle();
+		Assert.Null(GameObject.Find("Help(Clone)"));
+
 		Assert.Equal(new[] { 1, 16, 16, 17, 22 }, new[] { Map.GetStageID(0), Map.GetStageID(15), Map.GetStageID(16), Map.GetStageID(17), Map.GetStageID(22) });
 		PUIStage lockNode = Stage("Theme1/Lock-16-1");
 		Assert.True(lockNode.lockStage);
 		Assert.Equal(1, lockNode.stageID);
 		Assert.True(Stage("Theme1/Stage-5").reward);
 		Assert.False(Stage("Theme1/Stage-4").reward);
-		// The Navi stands on the current stage, the help marker on the next.
+		// The Navi stands on the current stage; on a new game its decoration shows Default only.
 		Assert.Equal("Stage-1", Map.uiNavi.transform.parent.name);
-		Assert.NotNull(GameObject.Find("Theme1/Stage-2/Help(Clone)"));
+		Assert.DoesNotContain("Clear", Do("show Position-1"));
 	}
 
 	[Fact]
