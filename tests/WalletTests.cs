@@ -154,7 +154,10 @@ public class WalletTests : GameTest
 		Assert.Equal(PConfig.START_BERRY + 3, User.Berry);
 		Assert.True(Open(UI.uiPopupConfirmItemPurchase));
 
-		Inst<GTapJoyManager>().currencyBalance = 1000;
+		// Two offers from the offer wall earn 1000 coins.
+		Inst<GTapJoyManager>().AddPlacement("OfferWall");
+		Click(HUD + "PHudTCoin", "OnClickTapjoyAd");
+		Click(HUD + "PHudTCoin", "OnClickTapjoyAd");
 		Click(SHOP, "OnTapjoyBuy30");
 		Assert.Equal(PConfig.START_BERRY + 33, User.Berry);
 		Assert.Equal(230, Inst<GTapJoyManager>().currencyBalance);

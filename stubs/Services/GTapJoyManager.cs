@@ -1,10 +1,13 @@
-// Stand-in for the Tapjoy SDK wrapper: connects at once, keeps the added placements and the currency balance, logs the rest.
+// Stand-in for the Tapjoy SDK wrapper: connects at once, keeps the added placements and the currency balance, the OfferWall completes one offer at once and credits its coins, logs the rest.
 using UnityEngine;
 using System.Collections.Generic;
 
 public class GTapJoyManager : MonoBehaviour
 {
 	public delegate void funcResult(bool error);
+
+	/// <summary>The coins one completed offer credits.</summary>
+	public const int OFFER_COINS = 500;
 
 	public bool connected = false;
 	public int currencyBalance = 0;
@@ -28,12 +31,18 @@ public class GTapJoyManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A placement that was never added answers an error.
+	/// A placement that was never added answers an error; showing the OfferWall completes one offer
+	/// at once, which credits its coins.
 	/// </summary>
 	public void ShowPlacement(string name, funcResult callback = null)
 	{
 		bool error = !m_setPlacement.Contains(name);
 		Debug.Log("GTapJoyManager:ShowPlacement(" + name + ") error=" + error);
+		if (!error && name == "OfferWall")
+		{
+			currencyBalance += OFFER_COINS;
+			Debug.Log("GTapJoyManager:offer completed, +" + OFFER_COINS + " balance=" + currencyBalance);
+		}
 		if (callback != null)
 		{
 			callback(error);
