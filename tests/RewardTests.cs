@@ -218,14 +218,14 @@ public class RewardTests : GameTest
 		Load("Map");
 		UI.uiPopupAppOption.gameObject.SetActive(true);
 		Do("click uiPopupAppOption OnClickHungryCoupon");
-		UI.uiPopupInputHungryCoupon.uiInput.value = "WELCOME";
+		Do("click uiPopupInputHungryCoupon/uiInput set_value WELCOME");
 		Do("click uiPopupInputHungryCoupon OnClickOK");
 		Assert.Equal(2, Inst<PMailBoxManager>().AlertCount());
 		Assert.True(UI.uiPopupCheckMailBox.gameObject.activeSelf);
 		Assert.False(UI.uiPopupInputHungryCoupon.gameObject.activeSelf);
 
 		Do("click uiPopupAppOption OnClickHungryCoupon");
-		UI.uiPopupInputHungryCoupon.uiInput.value = "NOPE";
+		Do("click uiPopupInputHungryCoupon/uiInput set_value NOPE");
 		Do("click uiPopupInputHungryCoupon OnClickOK");
 		Assert.True(UI.uiPopupWrongCouponNumber.gameObject.activeSelf);
 		Assert.Equal("Invalid coupon code.", UI.uiPopupWrongCouponNumber.uiLableMsg.text);
