@@ -77,7 +77,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>Stages a theme holds: the number of playable stages, then an optional lock node.</summary>
-	static readonly int[][] Themes = { new[] { 1, 2, 3, 4, 5 }, new[] { 6, 7, 8, 9, 10, 11, 12 } };
+	static readonly int[][] Themes = { new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 }, new[] { 17, 18, 19, 20, 21, 22 } };
 
 	static void Map()
 	{
@@ -98,7 +98,8 @@ public static partial class Scenes
 		Build.Add<UIScrollView>(dynamic);
 
 		// Stage nodes climb the map 150 apart; theme 1 ends with the lock node of lock 1, and
-		// stage 5 is a reward node. Each stage has a decoration that shows it cleared.
+		// stage 5 is a reward node. Each stage has a decoration whose Clear part, hidden until
+		// PWorldMapManager switches it on, shows it cleared.
 		int y = 0;
 		for (int t = 0; t < Themes.Length; t++)
 		{
@@ -119,10 +120,11 @@ public static partial class Scenes
 				Build.Path(deco, "Default");
 				Build.Add<Animator>(deco, "Clear/Animation");
 				Build.Add<ParticleSystem>(deco, "Clear/Animation");
+				Build.Path(deco, "Clear").SetActive(false);
 			}
 			if (0 == t)
 			{
-				GameObject lockNode = Build.Path(theme, "Lock-5-1");
+				GameObject lockNode = Build.Path(theme, "Lock-16-1");
 				lockNode.transform.localPosition = new Vector3(0, 150 * Themes[t].Length - y - 75, 0);
 				Build.Add<UISprite>(lockNode, "Sprite (StageBtn)");
 				Build.Add<UISprite>(lockNode, "Stage Lock (Deco)");
@@ -145,7 +147,14 @@ public static partial class Scenes
 	static void Prefabs()
 	{
 		Build.Prefab("Prefabs/Worldmap/Navi", go => Build.Add<Animator>(go, "Animation"));
-		Build.Prefab("Prefabs/Worldmap/Help", go => Build.Add<PUIWorldMapHelp>(go));
+		// The help marker's clip ends with the event that takes the marker away.
+		Build.Prefab("Prefabs/Worldmap/Help", go =>
+		{
+			Build.Add<PUIWorldMapHelp>(go);
+			Animator ani = Build.Add<Animator>(go);
+			ani.playOnEnable = true;
+			ani.animationEvent = "OnTweenEndAnimation";
+		});
 		for (int n = 1; n <= 3; n++)
 		{
 			Build.Prefab("Prefabs/Worldmap/Level Rating on Map-" + n, go => Build.Add<Animator>(go, "Animation"));

@@ -154,7 +154,10 @@ public class WalletTests : GameTest
 		Assert.Equal(PConfig.START_BERRY + 3, User.Berry);
 		Assert.True(Open(UI.uiPopupConfirmItemPurchase));
 
-		Inst<GTapJoyManager>().currencyBalance = 1000;
+		// Two offers from the offer wall earn 1000 coins.
+		Inst<GTapJoyManager>().AddPlacement("OfferWall");
+		Click(HUD + "PHudTCoin", "OnClickTapjoyAd");
+		Click(HUD + "PHudTCoin", "OnClickTapjoyAd");
 		Click(SHOP, "OnTapjoyBuy30");
 		Assert.Equal(PConfig.START_BERRY + 33, User.Berry);
 		Assert.Equal(230, Inst<GTapJoyManager>().currencyBalance);
@@ -194,9 +197,10 @@ public class WalletTests : GameTest
 	public void BoosterPurchaseShowsTheBoosterAndBuysIt()
 	{
 		Load("Map");
+		Click("Theme1/Stage-1", "OnClickStage");
+		Click(POP + "uiPopupLevel", "OnGo");
+		Do("click Play Booster 5");
 		PUIPopupBossterPurchase popup = UI.transform.Find("uiPopupBossterPurchase").GetComponent<PUIPopupBossterPurchase>();
-		popup.gameObject.SetActive(true);
-		Click(POP + "uiPopupBossterPurchase", "set_type 5");
 		Assert.Equal("1", popup.uiLabelQty.text);
 		Assert.Equal("Clears every block of one color", popup.uiLabelDesc.text);
 		Assert.Equal("12", popup.uiLabelPrice.text);
