@@ -88,7 +88,7 @@ public class PUIPopupHeartShop : PUIBase
         if( 50 > GSingletonMono<PUserManager>.Inst.Berry )
         {
             GSingletonMono<PWorldMapUIManager>.Inst.uiPopupNotEnoughBerry.gameObject.SetActive(true);
-            this.gameObject.SetActive(false);
+            OnClose();
             return;
         }
         

@@ -14,9 +14,10 @@ public class PUIPopupZombieDieGift : PUIBase
 	}
 	
 	/// <summary>
-	/// Escape is bound to this method, so back presses do nothing while this popup is shown.
+	/// The Done button and the back key both close the popup.
 	/// </summary>
 	public void OnDone()
 	{
+		gameObject.SetActive( false );
 	}
 }

@@ -92,6 +92,18 @@ public class LevelTests : GameTest
 		Assert.Equal(20, Play.moveLimit);
 		Assert.False(shop.inGameContinue);
 		Assert.False(Game.uiPopupLevelFail.gameObject.activeSelf);
+
+		// Too few berries: the not-enough popup, and the fail popup back behind it.
+		User.Heart = 0;
+		User.Berry = 30;
+		Do(PLAY + "Fail 10");
+		Do(INGAME + "uiPopupLevelFail\" OnRestart");
+		Do("click \"Popups/uiPopupHeartShop\" OnBuy");
+		Do("click \"Popups/uiPopupNotEnoughBerry\"");
+		Assert.False(shop.inGameContinue);
+		Assert.Equal("Score 10", Game.uiPopupLevelFail.uiLabelScore.text);
+		Assert.True(Game.uiPopupLevelFail.gameObject.activeSelf);
+		Assert.Equal(30, User.Berry);
 	}
 
 	[Fact]
@@ -187,10 +199,13 @@ public class LevelTests : GameTest
 		Assert.False(Game.uiPopupZombieDie.gameObject.activeSelf);
 		Assert.Equal(31, User.Berry);
 
-		// The gift popup holds the back key.
+		// Done and the back key close the gift popup.
+		Do(PLAY + "ZombieDieGift");
+		Do(INGAME + "uiPopupZombieDieGift\" OnDone");
+		Assert.False(Game.uiPopupZombieDieGift.gameObject.activeSelf);
 		Do(PLAY + "ZombieDieGift");
 		Do("back");
-		Assert.True(Game.uiPopupZombieDieGift.gameObject.activeSelf);
+		Assert.False(Game.uiPopupZombieDieGift.gameObject.activeSelf);
 	}
 
 	[Fact]
