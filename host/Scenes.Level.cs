@@ -71,6 +71,7 @@ public static partial class Scenes
 			PUIPopupBossterPurchase popup = GSingletonMono<PWorldMapUIManager>.Inst.GetComponentInChildren<PUIPopupBossterPurchase>(true);
 			popup.gameObject.SetActive(true);
 			popup.type = (PItemManager.E_TYPE)type;
+			popup.uiItemSlot.UpdateAmount();
 		}
 	}
 }

@@ -199,8 +199,12 @@ public class WalletTests : GameTest
 		Load("Map");
 		Click("Theme1/Stage-1", "OnClickStage");
 		Click(POP + "uiPopupLevel", "OnGo");
-		Do("click Play Booster 5");
+		Inst<PItemManager>().Add(PItemManager.E_TYPE.PetDelete, 2);
+		Do("click Play Booster 0");
 		PUIPopupBossterPurchase popup = UI.transform.Find("uiPopupBossterPurchase").GetComponent<PUIPopupBossterPurchase>();
+		Assert.Equal("x2", popup.uiItemSlot.lbAmount.text);
+		Do("click Play Booster 5");
+		Assert.Equal("x0", popup.uiItemSlot.lbAmount.text);
 		Assert.Equal("1", popup.uiLabelQty.text);
 		Assert.Equal("Clears every block of one color", popup.uiLabelDesc.text);
 		Assert.Equal("12", popup.uiLabelPrice.text);
