@@ -118,8 +118,8 @@ public static partial class Scenes
 				group.transform.localPosition = node.transform.localPosition + theme.transform.localPosition;
 				GameObject deco = Build.Path(group, "Position-" + id);
 				Build.Path(deco, "Default");
-				Build.Add<Animator>(deco, "Clear/Animation");
-				Build.Add<ParticleSystem>(deco, "Clear/Animation");
+				Build.Add<Animator>(deco, "Clear");
+				Build.Add<ParticleSystem>(deco, "Clear");
 				Build.Path(deco, "Clear").SetActive(false);
 			}
 			if (0 == t)

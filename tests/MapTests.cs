@@ -45,6 +45,19 @@ public class MapTests : GameTest
 	}
 
 	[Fact]
+	public void ClearedDecorationsPlayTheirParticleOnTheWalkAndStayOnALaterLoad()
+	{
+		Load("Map");
+		PlayTo(3);
+		Assert.True(GameObject.Find("Position-2/Clear").GetComponent<ParticleSystem>().isPlaying);
+
+		// Stage 2 was played last, so the load sets stage 1's decoration alone.
+		Load("Map");
+		Assert.Equal("MapObj Stay", GameObject.Find("Position-1/Clear").GetComponent<Animator>().lastTrigger);
+		Assert.False(GameObject.Find("Position-1/Clear").GetComponent<ParticleSystem>().isPlaying);
+	}
+
+	[Fact]
 	public void LevelPopupShowsTheStageAndGoSpendsAHeartOrOpensTheHeartShop()
 	{
 		Load("Map");

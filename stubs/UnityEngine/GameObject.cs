@@ -89,14 +89,14 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		// This object and its children, depth first; inactive branches only when asked.
-		internal IEnumerable<GameObject> Walk(bool includeInactive)
+		// This object, even when inactive, as Unity searches it, and its children, depth first; inactive children only when asked.
+		internal IEnumerable<GameObject> Walk(bool includeInactive, bool self = true)
 		{
-			if (m_destroyed || (!includeInactive && !activeInHierarchy)) yield break;
+			if (m_destroyed || (!self && !includeInactive && !activeInHierarchy)) yield break;
 			yield return this;
 			foreach (Transform child in m_transform.m_children.ToArray())
 			{
-				foreach (GameObject go in child.gameObject.Walk(includeInactive)) yield return go;
+				foreach (GameObject go in child.gameObject.Walk(includeInactive, false)) yield return go;
 			}
 		}
 
