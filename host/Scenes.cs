@@ -59,7 +59,8 @@ public static partial class Scenes
 		GameObject root = Root();
 		PSceneIntro intro = Build.Add<PSceneIntro>(root, "Intro");
 		intro.goButtons.SetActive(false);
-		Build.Add<GUnityADSSetting>(root, "Unity Ads").aosGameID = "local-game";
+		GUnityADSSetting ads = Build.Add<GUnityADSSetting>(root, "Unity Ads");
+		ads.aosGameID = ads.iosGameID = "local-game";
 		Popups(root);
 	}
 

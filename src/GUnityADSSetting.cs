@@ -10,6 +10,7 @@ public class GUnityADSSetting : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		GSingletonMono<GUnityADSManager>.Inst.iosGameID = iosGameID;
 		GSingletonMono<GUnityADSManager>.Inst.aosGameID = aosGameID;
 		GSingletonMono<GUnityADSManager>.Inst.enableTestMode = enableTestMode;
 	}

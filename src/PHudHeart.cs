@@ -45,8 +45,7 @@ public class PHudHeart : PUIBase
 			return;
 		}
 		this.cacheCount = newCount;
-		// The closing tag is "[b]", not "[/b]".
-		lbCount.text = string.Format ("[b]{0}[b]", newCount);
+		lbCount.text = string.Format ("[b]{0}[/b]", newCount);
 	}
 
 	private void UpdateTime()

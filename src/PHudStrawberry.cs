@@ -22,8 +22,7 @@ public class PHudStrawberry : PUIBase
 
 	public void SetCount(int count)
 	{
-		// The closing tag is "[b]", not "[/b]".
-		lbCount.text = string.Format ("[b]{0}[b]", count.ToString("n0"));
+		lbCount.text = string.Format ("[b]{0}[/b]", count.ToString("n0"));
 	}
 	
 	public void OnShop()

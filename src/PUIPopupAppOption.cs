@@ -181,9 +181,10 @@ public class PUIPopupAppOption : PUIBase
 		if (GSingletonMono<PWorldMapUIManager>.Inst.uiPopupCloudService.type == PUIPopupCloudService.E_TYPE.Save) {
 			GSingletonMono<GGoogleAnalyticsManager>.Inst.Log("Contents", "CloudService", "Save", success?1:0);
 		} else {
-			// After a load, the restored settings may differ, so notifications are cleared and
-			// OnPushToggle reapplies push from the current toggle value.
+			// After a load, the restored settings may differ, so notifications are cleared, the
+			// toggle shows the loaded push value and OnPushToggle reapplies it.
 			GSingletonMono<GVBNotificationManager>.Inst.RemoveAll();
+			ShowPush();
 			OnPushToggle();
 			GSingletonMono<GGoogleAnalyticsManager>.Inst.Log("Contents", "CloudService", "Load", success?1:0);
 		}

@@ -80,11 +80,11 @@ public class PUIPopupDailyGift: PUIBase
 		}
 
 		GSingletonMono<PUserManager>.Inst.DailyGiftCnt++;
-		// When the count passes 7, the count becomes 0 and the list is cleared before the new
-		// entry is added, so the list starts again with one entry while the count reads 0.
+		// When the count passes 7, the list is cleared before the new entry is added, so the list
+		// starts again with one entry and the count reads 1.
 		if (GSingletonMono<PUserManager>.Inst.DailyGiftCnt > 7) {
 			// 7 day loop.
-			GSingletonMono<PUserManager>.Inst.DailyGiftCnt = 0;
+			GSingletonMono<PUserManager>.Inst.DailyGiftCnt = 1;
 			GSingletonMono<PUserManager>.Inst.listDailyGiftStatus.Clear();
 		}
 		var status = new PDailyGiftStatus();
@@ -104,10 +104,11 @@ public class PUIPopupDailyGift: PUIBase
 			var checktime = System.DateTime.Now.Subtract(lastDailyRewarded);
 
 			// Countdown derived from the time since the last reward, e.g. 5h20m10s elapsed shows
-			// 18:39:50.
-			int Hours = 23 - checktime.Hours;
-			int Minutes = 59 - checktime.Minutes;
-			int Seconds = 60 - checktime.Seconds;
+			// 18:39:50 and 5h20m elapsed shows 18:40:0.
+			int left = 24 * 3600 - (checktime.Hours * 3600 + checktime.Minutes * 60 + checktime.Seconds);
+			int Hours = left / 3600;
+			int Minutes = left / 60 % 60;
+			int Seconds = left % 60;
 
 			nextRewardCounting.text = Localization.Get("DG_remaintime") + Hours + ":" + Minutes + ":" + Seconds;
 		}

@@ -73,9 +73,10 @@ public class PUIPopupDailyGiftNode : PUIBase {
 		tmLock.SetActive (false);
 		tmRelease.SetActive (true);
 		tmRecved.SetActive (false);
-		// Only the free button is reset here; the clover button keeps whatever state the prefab or
-		// an earlier Init left.
+		// Both buttons and the timeout are reset here, so an earlier Init leaves nothing behind.
 		btnFree.SetActive (false);
+		btnClover.SetActive (false);
+		timeout = false;
 
 		if (pos >= GSingletonMono<PUserManager>.Inst.listDailyGiftStatus.Count) {
 			tmLock.SetActive (true);

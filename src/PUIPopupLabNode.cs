@@ -146,11 +146,15 @@ public class PUIPopupLabNode : PUIBase
     }
 
     /// <summary>
-    /// Alpha1 adds one unlock cost in berries and Alpha2 adds 10 clovers, on every slot at once,
-    /// with no debug flag guarding it.
+    /// In a debug build only, Alpha1 adds one unlock cost in berries and Alpha2 adds 10 clovers,
+    /// on every slot at once.
     /// </summary>
     void Update()
     {
+        if( !Debug.isDebugBuild )
+        {
+            return;
+        }
         if( Input.GetKeyDown( KeyCode.Alpha1) )
         {
             GSingletonMono<PUserManager>.Inst.Berry += PConfig.LAB_UNLOCK_BERRY;

@@ -102,10 +102,14 @@ public class PUIPopupQuestNode : PUIBase
 	}
 
 	/// <summary>
-	/// The number keys add quest counts directly.
+	/// In a debug build only, the number keys add quest counts directly.
 	/// </summary>
 	void Update()
 	{
+		if (!Debug.isDebugBuild)
+		{
+			return;
+		}
 		if (Input.GetKeyUp(KeyCode.Alpha1))
 		{
 			GSingletonMono<PQuestManager>.Inst.AddCount("Level", "Flower", 1);

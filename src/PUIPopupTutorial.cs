@@ -17,16 +17,15 @@ public class PUIPopupTutorial : PUIBase
 		{
 			if( m_nStep != value )
 			{
-				// Only indexes below goStep.Length - 1 are toggled, so the last entry is never
-				// switched by this setter.
-				if( 0 <= m_nStep && goStep.Length - 1 > m_nStep )
+				// Only indexes inside goStep are toggled.
+				if( 0 <= m_nStep && goStep.Length > m_nStep )
 				{
 					goStep[m_nStep].SetActive( false );
 				}
 
 				m_nStep = value;
 
-				if( 0 <= m_nStep && goStep.Length - 1 > m_nStep )
+				if( 0 <= m_nStep && goStep.Length > m_nStep )
 				{
 					goStep[m_nStep].SetActive( true );
 				}

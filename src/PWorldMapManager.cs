@@ -290,9 +290,9 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 					// Ground height grows by the vertical gap between consecutive nodes. For
 					// example, nodes at y=100 and y=250 add 150 to the green ground.
 					int nDistance = (int)(uiStage.pos.y - vPrev.y);
-					// The else-if repeats the same test as the if, so m_nGroundHeight is never
-					// raised here. It stays at the 0 set above.
-					if(nowStageIndex >= nCount)
+					// Up to the node the marker shows it grows now; past it, up to the current
+					// stage, m_nGroundHeight keeps it for the marker's move to grow.
+					if(((-1 == m_nNowStageIndex) ? nowStageIndex : m_nNowStageIndex) >= nCount)
 					{
 						uiSpriteGround.height += nDistance;
 					}
@@ -458,6 +458,7 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
     }
 	public void Load(bool cloud)
     {
+		m_nFlowerCache = -1;
         if(cloud)
         {
             PCommon.String2Dic(m_hashClearGrade, GSingletonMono<GVBCloudServiceManager>.Inst.GetString("pvz_usr_m_hashClearGrade", string.Empty));

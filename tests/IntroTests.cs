@@ -22,6 +22,7 @@ public class IntroTests : GameTest
 		Assert.Equal("Welcome! Tap Start to play.", intro.uiLabelDesc.text);
 		Assert.Contains("GAdmobManager:RequestAds()", log);
 		Assert.Equal("local-game", Inst<GUnityADSManager>().aosGameID);
+		Assert.Equal("local-game", Inst<GUnityADSManager>().iosGameID);
 
 		Do("click \"UI Root (2D)/Intro\" OnClickStart");
 		Assert.Equal("Map", SceneManager.activeScene);

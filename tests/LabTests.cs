@@ -73,6 +73,10 @@ public class LabTests : GameTest, IDisposable
 	{
 		Load("Map");
 		UI.uiPopupLab.gameObject.SetActive(true);
+		// The test keys grant nothing outside a debug build.
+		Input.Press(KeyCode.Alpha1);
+		Do("wait 0.1");
+		Assert.Equal(PConfig.START_BERRY, Inst<PUserManager>().Berry);
 		Do("click \"LabItem-1/Lock/Button (LabRelease)\"");
 		Do("click Popups/uiPopupLabUnlockConfirm OnNo");
 		Assert.True(Lab.Get(0).isLock());

@@ -150,6 +150,14 @@ public class MapTests : GameTest
 		Inst<PTutorialManager>().Load(false);
 		Inst<PTutorialManager>().Show(10, "Level");
 		Inst<PTutorialManager>().Show(1, "Roulette");
+		Do("wait 0.1");
+		// Next walks the steps to the last, then shows the confirm button.
+		Do("click " + POPUPS + "Tutorial-Roulette(Clone)\" OnClickNext");
+		Do("click " + POPUPS + "Tutorial-Roulette(Clone)\" OnClickNext");
+		Assert.NotNull(GameObject.Find("Tutorial-Roulette(Clone)/goStep-2"));
+		Assert.Null(GameObject.Find("Tutorial-Roulette(Clone)/goStep-1"));
+		Assert.Null(GameObject.Find("Tutorial-Roulette(Clone)/goConfirm"));
+		Do("click " + POPUPS + "Tutorial-Roulette(Clone)\" OnClickNext");
 		Do("click " + POPUPS + "Tutorial-Roulette(Clone)\" OnClickConfirm");
 		Assert.Equal(2, UI.GetComponentsInChildren<PUIPopupTutorial>(true).Length);
 		Assert.Null(GameObject.Find("Tutorial-Roulette(Clone)"));

@@ -188,6 +188,23 @@ public class RewardTests : GameTest
 		Do("click HUD/PHudDailyGift");
 		Assert.Single(user.listDailyGiftStatus);
 		Assert.NotNull(GameObject.Find("Day-1/Gift Recieved"));
+
+		// A slot timed out once, then given a running timer (as by a cloud load), swaps its
+		// buttons again when that timer ends.
+		Do("click uiPopupDailyGift OnClose");
+		user.StrDailyGift = DateTime.Now.AddDays(-1).ToString();
+		Do("click HUD/PHudDailyGift");
+		PDailyGiftStatus day2 = user.listDailyGiftStatus[1];
+		day2.expireTime = PRemainTime.After(-60);
+		Do("wait 0.1");
+		Do("click uiPopupDailyGift OnClose");
+		day2.expireTime = PRemainTime.After(3600);
+		Do("click HUD/PHudDailyGift");
+		Assert.Null(GameObject.Find("Day-2/Gift Release/Button (GetItem) Free"));
+		day2.expireTime = PRemainTime.After(-60);
+		Do("wait 0.1");
+		Assert.NotNull(GameObject.Find("Day-2/Gift Release/Button (GetItem) Free"));
+		Assert.Null(GameObject.Find("Day-2/Gift Release/Button (GetItem) ByClover"));
 	}
 
 	[Fact]
@@ -203,12 +220,12 @@ public class RewardTests : GameTest
 		user.StrDailyGift = DateTime.Now.AddHours(-25).ToString();
 		Assert.True(gift.IsDailyReward());
 
-		for (int day = 1; day <= 8; day++)
+		for (int day = 1; day <= 15; day++)
 		{
 			user.StrDailyGift = DateTime.Now.AddDays(-1).ToString();
 			Do("click HUD/PHudDailyGift");
 			Do("click uiPopupDailyGift OnClose");
-			Assert.Equal(day <= 7 ? day : 1, user.listDailyGiftStatus.Count);
+			Assert.Equal((day - 1) % 7 + 1, user.listDailyGiftStatus.Count);
 		}
 	}
 

@@ -30,11 +30,11 @@ public class WalletTests : GameTest
 		Load("Map");
 		User.Heart = 4;
 		Do("wait 60");
-		Assert.Equal("[b]4[b]", Label(HUD + "PHudHeart/lbCount"));
+		Assert.Equal("[b]4[/b]", Label(HUD + "PHudHeart/lbCount"));
 		Assert.Equal("29:00", Label(HUD + "PHudHeart/lbChargeTime"));
 
 		Do("wait 1740");
-		Assert.Equal("[b]5[b]", Label(HUD + "PHudHeart/lbCount"));
+		Assert.Equal("[b]5[/b]", Label(HUD + "PHudHeart/lbCount"));
 		Assert.Equal("", Label(HUD + "PHudHeart/lbChargeTime"));
 
 		Click(HUD + "PHudHeart", "OnShop");
@@ -79,7 +79,7 @@ public class WalletTests : GameTest
 		User.Clover = 7;
 		Inst<GTapJoyManager>().currencyBalance = 2500;
 		Do("wait 1");
-		Assert.Equal("[b]1,234[b]", Label(HUD + "PHudStrawberry/lbCount"));
+		Assert.Equal("[b]1,234[/b]", Label(HUD + "PHudStrawberry/lbCount"));
 		Assert.Equal("[b]7[/b]", Label(HUD + "PHudClover/lbCount"));
 		Assert.Equal("[b]2,500[/b]", Label(HUD + "PHudTCoin/lbCount"));
 

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public class GUnityADSManager : MonoBehaviour
 {
+	public string iosGameID;
 	public string aosGameID;
 	public bool enableTestMode = false;
 }

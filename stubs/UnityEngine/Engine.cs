@@ -14,6 +14,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static Action<string> output = Console.WriteLine;
+		/// <summary>The host runs as a release player.</summary>
+		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { output(Convert.ToString(message)); }
 		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { Log("Warning: " + message); }
