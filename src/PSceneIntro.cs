@@ -139,7 +139,7 @@ public class PSceneIntro : MonoBehaviour
 
 		GSingletonMono<GFaceBookManager>.Inst.enabled = true;
 
-		GSingletonMono<GVBGameServicesManager>.Inst.Login(OnGameServieLoginCB);
+		GSingletonMono<GVBGameServicesManager>.Inst.Login(OnGameServiceLoginCB);
 
 		uiLabelDesc.text = Localization.Get("IntroMsg1");
 		_LoadingBar.value +=0.2f;
@@ -217,13 +217,13 @@ public class PSceneIntro : MonoBehaviour
 	/// <summary>
 	/// 게임 서비스 로그인 콜백
 	/// </summary>
-	void OnGameServieLoginCB(bool success, string error)
+	void OnGameServiceLoginCB(bool success, string error)
 	{
 		m_IsLoginCB = true;
 		if (success == true)
 		{
-			GSingletonMono<GVBGameServicesManager>.Inst.LoadAchievements(this.OnGameServieLoadAchievementsCB);
-			GSingletonMono<GVBGameServicesManager>.Inst.LoadAchievementDescriptions(OnGameServieLoadAchievementsCB);
+			GSingletonMono<GVBGameServicesManager>.Inst.LoadAchievements(this.OnGameServiceLoadAchievementsCB);
+			GSingletonMono<GVBGameServicesManager>.Inst.LoadAchievementDescriptions(OnGameServiceLoadAchievementsCB);
 			GSingletonMono<GIgawManager>.Inst.SetUserID(NPBinding.GameServices.LocalUser.Identifier);
 		}
 		else
@@ -240,7 +240,7 @@ public class PSceneIntro : MonoBehaviour
 	/// <summary>
 	/// 게임 서비스 업적 로드 콜백
 	/// </summary>
-	void OnGameServieLoadAchievementsCB(bool error)
+	void OnGameServiceLoadAchievementsCB(bool error)
 	{
 		m_nLoadedAchievement++;
 	}

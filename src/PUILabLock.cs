@@ -17,8 +17,8 @@ public class PUILabLock : PUIBase
 
 		this.lbCostBerry = transform.Find ("Button (LabRelease)/Label (BerryQty)").GetComponent<UILabel> ();
 
-		UIEventTrigger triggerUnlocByBerry = transform.Find ("Button (LabRelease)").GetComponent<UIEventTrigger> ();
-		GSingletonMono<PWorldMapUIManager>.Inst.SetClickEvent (triggerUnlocByBerry, new EventDelegate (this, "OnUnlockByBerry")); 
+		UIEventTrigger triggerUnlockByBerry = transform.Find ("Button (LabRelease)").GetComponent<UIEventTrigger> ();
+		GSingletonMono<PWorldMapUIManager>.Inst.SetClickEvent (triggerUnlockByBerry, new EventDelegate (this, "OnUnlockByBerry")); 
 	}
 
 	public void Init(int costBerry )

@@ -103,10 +103,10 @@ public class PUIPopupAppOption : PUIBase
 	{
 		Debug.Log("PUIPopupAppOption:OnAchivement()");
 		// When not authenticated, login is started and this method is rerun from
-		// OnGameServieLoginCB only if login succeeds; on failure nothing happens.
+		// OnGameServiceLoginCB only if login succeeds; on failure nothing happens.
 		if (!GSingletonMono<GVBGameServicesManager>.Inst.authenticated) {
 			m_callbackLogin = OnAchivement;
-			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServieLoginCB);
+			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServiceLoginCB);
 			return;
 		}
 		GSingletonMono<GVBGameServicesManager>.Inst.ShowAchievementsUI(null);
@@ -117,7 +117,7 @@ public class PUIPopupAppOption : PUIBase
 		Debug.Log("PUIPopupAppOption:OnLeaderBoard()");
 		if (!GSingletonMono<GVBGameServicesManager>.Inst.authenticated) {
 			m_callbackLogin = OnLeaderBoard;
-			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServieLoginCB);
+			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServiceLoginCB);
 			return;
 		}
 		GSingletonMono<GVBGameServicesManager>.Inst.ShowLeaderboardUIWithGlobalID ("Leardboard", VoxelBusters.NativePlugins.eLeaderboardTimeScope.ALL_TIME, null);
@@ -142,7 +142,7 @@ public class PUIPopupAppOption : PUIBase
 	{
 		if (!GSingletonMono<GVBGameServicesManager>.Inst.authenticated) {
 			m_callbackLogin = LoadCloud;
-			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServieLoginCB);
+			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServiceLoginCB);
 			return;
 		}
 		// Type and state are set before activating so the cloud popup opens with the right message
@@ -157,7 +157,7 @@ public class PUIPopupAppOption : PUIBase
 	{
 		if (!GSingletonMono<GVBGameServicesManager>.Inst.authenticated) {
 			m_callbackLogin = SaveCloud;
-			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServieLoginCB);
+			GSingletonMono<GVBGameServicesManager>.Inst.Login (OnGameServiceLoginCB);
 			return;
 		}
 		GSingletonMono<PWorldMapUIManager>.Inst.uiPopupCloudService.type = PUIPopupCloudService.E_TYPE.Save;
@@ -194,7 +194,7 @@ public class PUIPopupAppOption : PUIBase
 	/// Error text is ignored; the stored action stays set after use, so a later successful login
 	/// from another call reruns it.
 	/// </summary>
-	void OnGameServieLoginCB(bool success, string error) {
+	void OnGameServiceLoginCB(bool success, string error) {
 		if (success && m_callbackLogin != null) {
 			m_callbackLogin();
 		}

@@ -50,7 +50,7 @@ public class PUIPopupMission : PUIBase
 		// Scene paths depend on the mission count, e.g. two missions use
 		// "Mission-2/MissionIcon-2-0" and "-1"; a missing layout for that count makes
 		// GameObject.Find return null.
-		string sObjMissionPostion = string.Format( "Animation/Mission Location/Mission-{0}/MissionIcon-{0}-", nMissionCnt );
+		string sObjMissionPosition = string.Format( "Animation/Mission Location/Mission-{0}/MissionIcon-{0}-", nMissionCnt );
 		string sLabMissionQty = string.Format( "Animation/Mission Location/Mission-{0}/Label (Mission)-{0}-", nMissionCnt );
 		
 		sprMissions = new GameObject[nMissionCnt];
@@ -62,7 +62,7 @@ public class PUIPopupMission : PUIBase
 		
 		for( int i = 0; i < nMissionCnt; i++ )
 		{
-			string sObjMission = string.Format( "{0}{1}", sObjMissionPostion, i );
+			string sObjMission = string.Format( "{0}{1}", sObjMissionPosition, i );
 			Transform tmMission = GameObject.Find( sObjMission ).transform;
 			if( Make( i, tmMission, awsMission[i] ) )
 			{

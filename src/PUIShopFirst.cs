@@ -45,7 +45,7 @@ public class PUIShopFirst : PUIBase
             SetClickTrigger(itm);
 
            bool isShow = !GSingletonMono<PShopManager>.Inst.isAlreadyBuyFirst(i);
-           SetVisiable(itm.prefabName, isShow);
+           SetVisible(itm.prefabName, isShow);
         }
 
         CheckPurchaseAll();
@@ -69,7 +69,7 @@ public class PUIShopFirst : PUIBase
         GSingletonMono<PWorldMapUIManager>.Inst.SetClickEvent(t, new EventDelegate(this, "OnBooster"), item);
     }
 
-    private void SetVisiable(string prefabName, bool isShow)
+    private void SetVisible(string prefabName, bool isShow)
     {
         GameObject p = transform.FindChild(string.Format("First Purchase Goods/Scroll View/Grid/{0}", prefabName))
                             .gameObject;
@@ -106,7 +106,7 @@ public class PUIShopFirst : PUIBase
 		}
 		
 		GSingletonMono<PShopManager>.Inst.BuyFirst(item.seq);
-        SetVisiable(item.prefabName, false);
+        SetVisible(item.prefabName, false);
 
         var grid = GameObject.Find("First Purchase Goods/Scroll View/Grid");       
         grid.GetComponent<UIGrid>().repositionNow = true;

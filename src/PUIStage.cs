@@ -8,7 +8,7 @@ public class PUIStage : PUIBase
 	Transform			m_tmRoadUnclear = null;
 	Transform			m_tmRoadClear	= null;
 	Transform			m_tmLocked		= null;
-	UILabel				m_uiLablNum		= null;
+	UILabel				m_uiLabelNum	= null;
 	int					m_nStageID		= 0;
 
 	UISprite[]  m_uiSpriteChild = null;
@@ -74,9 +74,9 @@ public class PUIStage : PUIBase
 		{
 			m_nStageID = value;
 			
-			if (null != m_uiLablNum && null == m_tmLocked)
+			if (null != m_uiLabelNum && null == m_tmLocked)
 			{
-				m_uiLablNum.text = m_nStageID.ToString();
+				m_uiLabelNum.text = m_nStageID.ToString();
 			}
 		}
 	}
@@ -101,7 +101,7 @@ public class PUIStage : PUIBase
 		Transform tmLevel = this.tmCache.FindChild("Label (Level)");
 		if (null != tmLevel)
 		{
-			m_uiLablNum = tmLevel.gameObject.GetComponent<UILabel>();
+			m_uiLabelNum = tmLevel.gameObject.GetComponent<UILabel>();
 		}
 
 		m_uiSpriteChild = this.GetComponentsInChildren<UISprite>();

@@ -23,8 +23,8 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 	private GameObject m_goHelp;
 	private int m_nGroundHeightInit;
 
-    private GCryptValue<int> m_cvNowStagetIndex;
-    private GCryptValue<int> m_cvPlayStagetIndex;
+    private GCryptValue<int> m_cvNowStageIndex;
+    private GCryptValue<int> m_cvPlayStageIndex;
 
 	public PUINavi uiNavi
 	{
@@ -84,15 +84,15 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 	{
 		get
 		{
-            if(null == m_cvNowStagetIndex) m_cvNowStagetIndex = new GCryptValue<int>();
-			return m_cvNowStagetIndex.value;
+            if(null == m_cvNowStageIndex) m_cvNowStageIndex = new GCryptValue<int>();
+			return m_cvNowStageIndex.value;
 		}
 		set
 		{
-            if(null == m_cvNowStagetIndex) m_cvNowStagetIndex = new GCryptValue<int>();
-			if(m_cvNowStagetIndex.value != value) 
+            if(null == m_cvNowStageIndex) m_cvNowStageIndex = new GCryptValue<int>();
+			if(m_cvNowStageIndex.value != value) 
 			{
-                m_cvNowStagetIndex.value = value;
+                m_cvNowStageIndex.value = value;
 				changed = true;
 			}
 		}
@@ -101,15 +101,15 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 	{
 		get
 		{
-            if(null == m_cvPlayStagetIndex) m_cvPlayStagetIndex = new GCryptValue<int>();
-			return m_cvPlayStagetIndex.value;
+            if(null == m_cvPlayStageIndex) m_cvPlayStageIndex = new GCryptValue<int>();
+			return m_cvPlayStageIndex.value;
 		}
 		set
 		{
-            if(null == m_cvPlayStagetIndex) m_cvPlayStagetIndex = new GCryptValue<int>();
-			if(m_cvPlayStagetIndex.value != value) 
+            if(null == m_cvPlayStageIndex) m_cvPlayStageIndex = new GCryptValue<int>();
+			if(m_cvPlayStageIndex.value != value) 
 			{
-                m_cvPlayStagetIndex.value = value;
+                m_cvPlayStageIndex.value = value;
 				changed = true;
 			}
 		}
@@ -490,18 +490,18 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 		}
 	}
 	
-	private PUIStage _GetStageUI(int nStagetIndex)
+	private PUIStage _GetStageUI(int nStageIndex)
     {
 		PUIStage ui = null;
-		if(m_hashStageUI.TryGetValue(nStagetIndex, out ui))
+		if(m_hashStageUI.TryGetValue(nStageIndex, out ui))
 		{
 			return ui;
 		}
 		return null;
 	}
-	private IEnumerator OnStageClear(int nStagetIndexNow, int nStageIndexNext)
+	private IEnumerator OnStageClear(int nStageIndexNow, int nStageIndexNext)
     {
-		PUIStage uiStageNow = _GetStageUI(nStagetIndexNow);
+		PUIStage uiStageNow = _GetStageUI(nStageIndexNow);
 		PUIStage uiStageNext = _GetStageUI(nStageIndexNext);
 
 		if(null != uiStageNow)
