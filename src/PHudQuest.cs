@@ -19,7 +19,7 @@ public class PHudQuest : PUIBase
 
 	void FixedUpdate()
 	{
-		CheckNewNode ();
+		CheckNewQuest ();
 
 		int count = GSingletonMono<PQuestManager>.Inst.GetBadgeCount ();
 		if (cacheCount != count) {
@@ -48,7 +48,7 @@ public class PHudQuest : PUIBase
 	}
 
 	// 항상 새로운 퀘스트 체크
-	private bool CheckNewNode()
+	private bool CheckNewQuest()
 	{
 		// Runs once per level change, so a level already checked never notifies again.
 		if (cacheLv == GSingletonMono<PWorldMapManager>.Inst.Lv) {

@@ -10,9 +10,9 @@ public class PUIBattleZoneFb : PUIBase {
 		// Expects children named "FB Friend-1" to "FB Friend-3"; pos is 1-based.
 		for(int i=1; i<=3; ++i)
 		{
-			PUIBattleZoneFbFriend temp = transform.Find(string.Format("FB Friend-{0}",i)).gameObject.AddComponent<PUIBattleZoneFbFriend>();
-			temp.pos = i;
-			listFB.Add(temp);
+			PUIBattleZoneFbFriend friend = transform.Find(string.Format("FB Friend-{0}",i)).gameObject.AddComponent<PUIBattleZoneFbFriend>();
+			friend.pos = i;
+			listFB.Add(friend);
 		}
 	}
 

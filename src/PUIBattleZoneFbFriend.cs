@@ -27,8 +27,8 @@ public class PUIBattleZoneFbFriend : PUIBase {
 		get {
 			if (null == m_tmBtnAdd) {
 				m_tmBtnAdd = transform.Find("Button (FB Add)");
-				UIEventTrigger temp  = m_tmBtnAdd.GetComponent<UIEventTrigger>();
-				GSingletonMono<PWorldMapUIManager>.Inst.SetClickEvent(temp, new EventDelegate(this, "OnAdd"));
+				UIEventTrigger triggerAdd = m_tmBtnAdd.GetComponent<UIEventTrigger>();
+				GSingletonMono<PWorldMapUIManager>.Inst.SetClickEvent(triggerAdd, new EventDelegate(this, "OnAdd"));
 			}
 			return m_tmBtnAdd;
 		}

@@ -21,11 +21,11 @@ public class PUIHeartShopTimer : PUIBase
 		// For example, 5 sprites give a step of 360 seconds; with 1000 seconds left, 800 have
 		// passed, so 2 hearts are lit.
 		int _step = totalSec / spr.Length;
-		int _work = (int)(( totalSec - GSingletonMono<PUserManager>.Inst.HeartExpireSec ) / (float)_step);
+		int _litCount = (int)(( totalSec - GSingletonMono<PUserManager>.Inst.HeartExpireSec ) / (float)_step);
 
 		for(int i = 0; i < spr.Length; i++ )
 		{
-			if( i < _work )
+			if( i < _litCount )
 			{
 				spr[i].spriteName = "Heart-Small";
 			}

@@ -194,17 +194,17 @@ public class PUIPopupBattleZone : PUIBase
 	void MakePet()
 	{
 		// Int Range excludes the upper bound, so one of Pet-1 to Pet-6 is chosen.
-		int i = Random.Range(1, 7);
-		string name = string.Format("Prefabs/RandomSkill/For BattleZone/Pet-{0}", i);
+		int nPet = Random.Range(1, 7);
+		string prefabName = string.Format("Prefabs/RandomSkill/For BattleZone/Pet-{0}", nPet);
 		Transform holder = this.transform.Find("Animation/ShowCase/Location (Pet)");
-		goPet = MakeChar(name, holder);
+		goPet = MakeChar(prefabName, holder);
 	}
 
 	void MakeZombie()
 	{
-		string name = string.Format("Prefabs/RandomSkill/For BattleZone/Zombie");
+		string prefabName = string.Format("Prefabs/RandomSkill/For BattleZone/Zombie");
 		Transform holder = this.transform.Find("Animation/ShowCase/Location (Zombie)");
-		goZombie = MakeChar(name, holder);
+		goZombie = MakeChar(prefabName, holder);
 	}
 
 	GameObject MakeChar(string prefabName, Transform holder)

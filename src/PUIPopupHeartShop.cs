@@ -54,14 +54,14 @@ public class PUIPopupHeartShop : PUIBase
     /// </summary>
     void UpdateTime()
     {
-        string tm = GSingletonMono<PUserManager>.Inst.HeartExpiredTime;
-        if( cacheTime == tm )
+        string newTime = GSingletonMono<PUserManager>.Inst.HeartExpiredTime;
+        if( cacheTime == newTime )
         {
             return;
         }
 
-        cacheTime = tm;
-        lbChargeTime.text = string.Format( Localization.Get("HS_charging"), tm );
+        cacheTime = newTime;
+        lbChargeTime.text = string.Format( Localization.Get("HS_charging"), newTime );
     }
 
     public void OnClose()

@@ -44,12 +44,12 @@ public class PUIPopupMailBox : PUIBase
 	void MakeNode()
 	{
 		// The keys are copied first, so the dictionary is read through a fixed snapshot of keys.
-		List<int> list = new List<int>(GSingletonMono<PMailBoxManager>.Inst.dic.Keys);
+		List<int> keys = new List<int>(GSingletonMono<PMailBoxManager>.Inst.dic.Keys);
 
-		Debug.Log("PUIPopupMailBox:MakeNode() keys=" + list.Count);
-		for (int i = 0; i < list.Count; ++i)
+		Debug.Log("PUIPopupMailBox:MakeNode() keys=" + keys.Count);
+		for (int i = 0; i < keys.Count; ++i)
 		{
-			PMail mail = GSingletonMono<PMailBoxManager>.Inst.dic[list[i]];
+			PMail mail = GSingletonMono<PMailBoxManager>.Inst.dic[keys[i]];
 
 			GameObject go = GSingletonMono<GPoolManager>.Inst.Add("Prefabs/Popup/Worldmap/MailBox List", grid.transform);
 			if (null == go)

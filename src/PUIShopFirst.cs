@@ -108,8 +108,8 @@ public class PUIShopFirst : PUIBase
 		GSingletonMono<PShopManager>.Inst.BuyFirst(item.seq);
         SetVisible(item.prefabName, false);
 
-        var grid = GameObject.Find("First Purchase Goods/Scroll View/Grid");       
-        grid.GetComponent<UIGrid>().repositionNow = true;
+        var goGrid = GameObject.Find("First Purchase Goods/Scroll View/Grid");       
+        goGrid.GetComponent<UIGrid>().repositionNow = true;
 
         CheckPurchaseAll();
     }

@@ -151,11 +151,11 @@ public class PUIStage : PUIBase
 			}
 			if (null != (m_goClear = Instantiate(Resources.Load(strPrefab)) as GameObject))
 			{
-				Transform tmCache = m_goClear.transform;
-				tmCache.parent = this.tmCache;
-				tmCache.localPosition = Vector3.zero;
-				tmCache.localRotation = Quaternion.identity;
-				tmCache.localScale = Vector3.one;
+				Transform tmClear = m_goClear.transform;
+				tmClear.parent = this.tmCache;
+				tmClear.localPosition = Vector3.zero;
+				tmClear.localRotation = Quaternion.identity;
+				tmClear.localScale = Vector3.one;
 
 				if (null != (m_animatorClear = m_goClear.GetComponentInChildren<Animator>()) && !IsAnimation)
 				{

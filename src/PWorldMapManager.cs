@@ -191,7 +191,7 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
     {
 		GameObject obj = null;
 		int nTheme = 1;
-		int nIndex = 0;
+		int nLastStageID = 0;
 		Vector3 vPrev = Vector3.zero;
 
 		GameObject objNodePanel = GameObject.Find("UI Root (2D)/Panel_LevelNode");
@@ -244,7 +244,7 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 					uiStage.stageIndex = nCount;
 					uiStage.lockStage = false;
 					
-					nIndex = nStageID;
+					nLastStageID = nStageID;
 					// Indexes count from 0 across all themes in scene order, so reordering
 					// children changes which saved index maps to which node.
 					m_hashStageID.Add(nCount, nStageID);
@@ -282,7 +282,7 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 					uiStage.lockStage = true;
 					uiStage.stageIndex = nCount;
 					uiStage.SetClear((nowStageIndex > nCount) ? 1 : 0, (nowStageIndex == nCount));
-					m_hashStageID.Add(nCount, nIndex);
+					m_hashStageID.Add(nCount, nLastStageID);
 				}
 
 				if(0 < nCount)
@@ -510,9 +510,9 @@ public class PWorldMapManager : GSingletonMono<PWorldMapManager>
 			// last step may be smaller.
 			while(0 < m_nGroundHeight)
 			{
-				int nValue = Mathf.Min(m_nGroundHeight, 5);
-				uiSpriteGround.height += nValue;
-				m_nGroundHeight -= nValue;
+				int nStep = Mathf.Min(m_nGroundHeight, 5);
+				uiSpriteGround.height += nStep;
+				m_nGroundHeight -= nStep;
 				yield return new WaitForSeconds(0.02f);
 			}
 
