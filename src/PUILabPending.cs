@@ -46,10 +46,10 @@ public class PUILabPending : PUIBase
 		this.sec = totalTimeSec;
 		// This shows minutes:seconds, for example 125 seconds as "02:05"; minutes above 99 show
 		// more digits.
-		this.lbRemainTime.text = string.Format("{0:00}:{1:00}", (int)(this.sec / 60), this.sec % 60);
+		this.lbRemainTime.text = string.Format("{0:00}:{1:00}", this.sec / 60, this.sec % 60);
 		// Progress runs from 0 at the start up to 1 at the end; a totalTimeSec of 0 divides by
 		// zero.
-		this.progress.value = (float)(this.total - this.sec) / (float)total;
+		this.progress.value = (float)(this.total - this.sec) / total;
 	    this.lbClover.text = string.Format("x{0}", clover.ToString());
 	}
 
@@ -72,8 +72,8 @@ public class PUILabPending : PUIBase
 		}
 
 		sec = remainSec;
-		this.lbRemainTime.text = string.Format("{0:00}:{1:00}", (int)(this.sec / 60), this.sec % 60);
-		this.progress.value = (float)(this.total - this.sec) / (float)total;
+		this.lbRemainTime.text = string.Format("{0:00}:{1:00}", this.sec / 60, this.sec % 60);
+		this.progress.value = (float)(this.total - this.sec) / total;
 	}
 
 	// 즉시 받기 버튼을 눌렀을 때 콜투커스터머에 동의하는지 한번 더 질문한다.

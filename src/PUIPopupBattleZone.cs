@@ -202,7 +202,7 @@ public class PUIPopupBattleZone : PUIBase
 
 	void MakeZombie()
 	{
-		string prefabName = string.Format("Prefabs/RandomSkill/For BattleZone/Zombie");
+		string prefabName = "Prefabs/RandomSkill/For BattleZone/Zombie";
 		Transform holder = this.transform.Find("Animation/ShowCase/Location (Zombie)");
 		goZombie = MakeChar(prefabName, holder);
 	}

@@ -95,7 +95,7 @@ public class PUIPopupBossterPurchase : PUIBase
 		if( null != csvBooster )
 		{
 			// The analytics label is one-based, e.g. type value 0 logs "Booster1".
-			GSingletonMono<GGoogleAnalyticsManager>.Inst.Log( "", csvBooster.name, "Booster" + ((int)m_eType+1).ToString("D1"), "Booster", (double)csvBooster.price, (long)csvBooster.count );
+			GSingletonMono<GGoogleAnalyticsManager>.Inst.Log( "", csvBooster.name, "Booster" + ((int)m_eType+1).ToString("D1"), "Booster", csvBooster.price, csvBooster.count );
 		}
 
 		gameObject.SetActive( false );

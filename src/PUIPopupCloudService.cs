@@ -76,7 +76,7 @@ public class PUIPopupCloudService : PUIBase {
 		gameObject.SetActive(false);
 
 		// Only a successful load resets and rebuilds the world map so the loaded data is shown.
-		if (m_eState == E_STATE.Success && (int)m_eType == (int)E_TYPE.Load) {
+		if (m_eState == E_STATE.Success && m_eType == E_TYPE.Load) {
 			// 월드 맵을 초기화 해 준다.
 			GSingletonMono<PWorldMapManager>.Inst.Reset();
 			GSingletonMono<PWorldMapManager>.Inst.Init();

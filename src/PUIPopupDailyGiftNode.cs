@@ -170,7 +170,7 @@ public class PUIPopupDailyGiftNode : PUIBase {
 	{
 		lbRemainTime.text = string.Format("{0:00}:{1:00}", sec / 60, sec % 60);
 		// Fraction elapsed, e.g. 1800 total with 600 left gives about 0.67.
-		progress.value = (float)(total - sec)/(float)total;
+		progress.value = (float)(total - sec)/total;
 	}
 
 	void SetCloverCount(int count)

@@ -210,7 +210,7 @@ public class PUIPopupLabNode : PUIBase
 
         GSingletonMono<PUserManager>.Inst.Berry -= PConfig.LAB_UNLOCK_BERRY;
         GSingletonMono<PLabManager>.Inst.SetStatus( this.seq, PLabStatus.E_TYPE.PENDING );
-        GSingletonMono<GGoogleAnalyticsManager>.Inst.Log(string.Empty, "LapRelease", "Contents01", "Contents", (double)PConfig.LAB_UNLOCK_BERRY);
+        GSingletonMono<GGoogleAnalyticsManager>.Inst.Log(string.Empty, "LapRelease", "Contents01", "Contents", PConfig.LAB_UNLOCK_BERRY);
     }
 
     void OnGetNow()

@@ -54,7 +54,7 @@ public class PUIPopupMailBox : PUIBase
 			GameObject go = GSingletonMono<GPoolManager>.Inst.Add("Prefabs/Popup/Worldmap/MailBox List", grid.transform);
 			if (null == go)
 			{
-				Debug.LogError(string.Format("PUIPopupMailBox:MakeNode() not found prefab"));
+				Debug.LogError("PUIPopupMailBox:MakeNode() not found prefab");
 				// If the prefab is missing, building stops and the nodes made so far stay in the
 				// list.
 				return;

@@ -102,7 +102,7 @@ public class PUIPopupQuest : PUIBase
 		GameObject go = GSingletonMono<GPoolManager>.Inst.Add("Prefabs/Popup/Worldmap/Quest List", tmParent);
 		if (null == go)
 		{
-			Debug.LogError(string.Format("PUIPopupQuest:MakeNode() not found prefab"));
+			Debug.LogError("PUIPopupQuest:MakeNode() not found prefab");
 			return;
 		}
 		Transform tm = go.transform;

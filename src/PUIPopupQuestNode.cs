@@ -50,7 +50,7 @@ public class PUIPopupQuestNode : PUIBase
 		lbCloverCount.text = string.Format("x{0}", csv.clover);
 
 		// Progress is capped at 1, so 20 of 10 fills the bar at 1.0 rather than 2.0.
-		this.progress.value = Mathf.Min(1.0f, (float)status.count / (float)csv.count);
+		this.progress.value = Mathf.Min(1.0f, (float)status.count / csv.count);
 	}
 
 	public void Term()

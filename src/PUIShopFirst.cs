@@ -15,10 +15,10 @@ public class PUIShopFirst : PUIBase
     {
         base.Awake();
 
-        tmCloseItemAll = transform.Find("Purchase All").transform;
+        tmCloseItemAll = transform.Find("Purchase All");
         tmCloseItemAll.gameObject.SetActive(false);
 
-        tmGrid = transform.Find("First Purchase Goods").transform;
+        tmGrid = transform.Find("First Purchase Goods");
         tmGrid.gameObject.SetActive(true);
 
         Init();
