@@ -14,9 +14,7 @@ public class PUIHeartShopTimer : PUIBase
 
 	private void UpdateHeartSprite()
 	{
-		int _HeartExpiredTime = GSingletonMono<PUserManager>.Inst.HeartExpireSec;
-
-		int totalSec = 1800;
+		int totalSec = PConfig.HEART_CHARGE_SEC;
 
 		// For example, 5 sprites give a step of 360 seconds; with 1000 seconds left, 800 have
 		// passed, so 2 hearts are lit.

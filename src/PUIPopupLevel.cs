@@ -93,17 +93,15 @@ public class PUIPopupLevel : PUIBase
         m_stageID    = stageID;
         m_stageIndex = stageIndex;
 
-        int i =  m_stageID;
-
         // Map data is loaded from the Map folder by stage ID; a failed load is only logged, and
         // the popup goes on using whatever m_map holds.
-        string sPath = string.Format( "Map/{0}", i );
+        string sPath = string.Format( "Map/{0}", m_stageID );
         if( false == m_map.Load( sPath ) )
         {
             Debug.LogError("PUIPopupLevel:Start() false == m_map " + sPath );
         }
 
-        lbLevel.text = string.Format( Localization.Get("PopLevel_lv"), i );
+        lbLevel.text = string.Format( Localization.Get("PopLevel_lv"), m_stageID );
 
         InitGrade();
         InitMission();
@@ -123,7 +121,7 @@ public class PUIPopupLevel : PUIBase
         bool isCloverNoticeOn = false;
     
        // The clover notice shows once a stage has been cleared three or more times.
-       if(GSingletonMono<PWorldMapManager>.Inst.GetStageClearCount( i )< 3)
+       if(GSingletonMono<PWorldMapManager>.Inst.GetStageClearCount( m_stageID )< 3)
         {
             isCloverNoticeOn = false;
             
@@ -181,7 +179,7 @@ public class PUIPopupLevel : PUIBase
 
             bool onLockedTarget = false;
 
-            if( (int)arrMission[i] == 0 )
+            if( EMission.NONE == arrMission[i] )
             {
                 onLockedTarget = true;
             }
