@@ -1,4 +1,4 @@
-// The Level scene's in-game popups (issue 9): what PUIManager's popups look up.
+// The Level scene's in-game popups: what PUIManager's popups look up.
 using System.Reflection;
 using UnityEngine;
 

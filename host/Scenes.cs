@@ -77,7 +77,7 @@ public static partial class Scenes
 		LevelScene(root);
 	}
 
-	/// <summary>Stages a theme holds: the number of playable stages, then an optional lock node.</summary>
+	/// <summary>The stage IDs of each theme's stage nodes.</summary>
 	static readonly int[][] Themes = { new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 }, new[] { 17, 18, 19, 20, 21, 22 } };
 
 	static void Map()

@@ -308,8 +308,8 @@ public class PUIPopupLevel : PUIBase
     {
         Debug.Log("PUIPopupLevel:OnGo() heart="+GSingletonMono<PUserManager>.Inst.Heart );
 
-        // With no hearts the heart shop opens and starts the level itself via this popup's
-        // scene-change callback.
+        // With no hearts the heart shop opens; a free heart from its ad starts the level through
+        // this popup's scene-change callback.
         if( 0 >= GSingletonMono<PUserManager>.Inst.Heart )
         {
             this.gameObject.SetActive(false);
@@ -324,7 +324,7 @@ public class PUIPopupLevel : PUIBase
     /// <summary>
     /// A heart is spent here on every path, so each start costs exactly one heart.
     /// </summary>
-    void ChangeLevelScene()//CB on heartshop Free or Berry buy
+    void ChangeLevelScene()//CB on heartshop free heart
     {
         GSingletonMono<PUserManager>.Inst.Heart--;
         GSingletonMono<PWorldMapManager>.Inst.playStageIndex = m_stageIndex;

@@ -69,7 +69,7 @@ public class PUIPopupLevelClear : PUIBase
 		GSingletonMono<GGoogleAnalyticsManager>.Inst.Log( "Level", "ClearRate", "Level ClearRate", grade );
 		GSingletonMono<GGoogleAnalyticsManager>.Inst.Log( "Level", "ClearScore", "Level Score", score );
 
-		// leardboard reporting
+		// leaderboard reporting
 		if( GSingletonMono<GVBGameServicesManager>.Inst.authenticated )
 		{
 			// The grade outweighs the score in leaderboard ranking, e.g. score 12,345 at grade 3

@@ -72,8 +72,8 @@ public class PUIPopupLevelFail : PUIBase
 	{
 		Debug.Log( "PUIPopupLevelFail:OnRestart()" );
 
-		// With no hearts the heart shop opens in in-game mode and calls Restart once hearts are
-		// bought.
+		// With no hearts the heart shop opens in in-game mode: buying hearts restarts the level
+		// there, and a free heart from its ad calls Restart when its confirm popup closes.
 		if (0 >= GSingletonMono<PUserManager>.Inst.Heart) {
 			// 팝업 상점을 부름
 			gameObject.SetActive( false );

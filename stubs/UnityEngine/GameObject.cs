@@ -1,7 +1,6 @@
 // Stand-in for Unity's GameObject: the object tree, activation, components, SendMessage and Find by path.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
