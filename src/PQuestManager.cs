@@ -39,7 +39,7 @@ public class PQuestManager : MonoBehaviour
 				continue;
 			}
 			PQuestStatus status = Get(csv.seq);
-			if (status.isRewared)
+			if (status.isRewarded)
 			{
 				continue;
 			}
@@ -58,7 +58,7 @@ public class PQuestManager : MonoBehaviour
 		foreach (PQuest csv in GSingletonMono<PCsvManager>.Inst.csvQuest.list)
 		{
 			PQuestStatus status;
-			if (m_dicStatus.TryGetValue(csv.seq, out status) && false == status.isRewared && csv.count <= status.count)
+			if (m_dicStatus.TryGetValue(csv.seq, out status) && false == status.isRewarded && csv.count <= status.count)
 			{
 				badge++;
 			}
@@ -95,7 +95,7 @@ public class PQuestManager : MonoBehaviour
 		List<string> list = new List<string>();
 		foreach (KeyValuePair<int, PQuestStatus> pair in m_dicStatus)
 		{
-			list.Add(string.Format("{0}&{1}&{2}", pair.Key, pair.Value.count, pair.Value.isRewared));
+			list.Add(string.Format("{0}&{1}&{2}", pair.Key, pair.Value.count, pair.Value.isRewarded));
 		}
 		PStorage.SetList(cloud, "pvz_quest_dic", list);
 		PStorage.SetInt(cloud, "pvz_quest_checkLv", m_nCheckLv);
@@ -111,7 +111,7 @@ public class PQuestManager : MonoBehaviour
 			string[] ss = item.Split('&');
 			PQuestStatus status = Get(GValueParse.IntParse(ss[0]));
 			status.count = GValueParse.IntParse(ss[1]);
-			status.isRewared = bool.Parse(ss[2]);
+			status.isRewarded = bool.Parse(ss[2]);
 		}
 		m_nCheckLv = PStorage.GetInt(cloud, "pvz_quest_checkLv", 0);
 		changed = cloud;

@@ -4,5 +4,5 @@
 public class PQuestStatus
 {
 	public int count;
-	public bool isRewared;
+	public bool isRewarded;
 }

@@ -133,7 +133,7 @@ public class PUIPopupQuest : PUIBase
 
 			PQuestStatus status = GSingletonMono<PQuestManager>.Inst.Get(csv.seq);
 			// Only quests whose rewarded state matches the view being shown are listed.
-			if (isComplete != status.isRewared)
+			if (isComplete != status.isRewarded)
 			{
 				continue;	// 취할 상황이 아님
 			}

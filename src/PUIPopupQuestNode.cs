@@ -32,9 +32,9 @@ public class PUIPopupQuestNode : PUIBase
 		// and no progress set.
 		lbRecvedDesc.text =	lbDesc.text = csv.ToString();
 
-		tmRecved.gameObject.SetActive(status.isRewared);
-		tmPending.gameObject.SetActive(false == status.isRewared);
-		if (status.isRewared)
+		tmRecved.gameObject.SetActive(status.isRewarded);
+		tmPending.gameObject.SetActive(false == status.isRewarded);
+		if (status.isRewarded)
 		{
 			return;
 		}
@@ -85,7 +85,7 @@ public class PUIPopupQuestNode : PUIBase
 		GSingletonMono<PMailBoxManager>.Inst.Add(PMailBoxManager.E_TYPE.E_QUEST, PItemManager.E_TYPE.Clover, csv.clover, 0);
 
 		// 받기눌러서 저장용
-		status.isRewared = true;
+		status.isRewarded = true;
 		// Setting changed marks the quest state to be saved.
 		GSingletonMono<PQuestManager>.Inst.changed = true;
 		GSingletonMono<PWorldMapUIManager>.Inst.uiPopupCheckMailBox.gameObject.SetActive(true);

@@ -67,7 +67,7 @@ public class RewardTests : GameTest
 
 		Do("click HUD/PHudQuest");
 		Do("click tmBtnGet");
-		Assert.True(quest.Get(1).isRewared);
+		Assert.True(quest.Get(1).isRewarded);
 		Assert.Equal(Item.Clover, Inst<PMailBoxManager>().dic[1].itemType);
 		Assert.True(UI.uiPopupCheckMailBox.gameObject.activeSelf);
 		Assert.Equal(1, Count(Do("show uiPopupQuest"), "Quest List"));
@@ -107,7 +107,7 @@ public class RewardTests : GameTest
 		Assert.Equal(0, quest.Get(6).count);
 		Assert.Equal(1, quest.GetBadgeCount());
 
-		quest.Get(0).isRewared = true;
+		quest.Get(0).isRewarded = true;
 		quest.AddCount("Level", "Flower");
 		Assert.Equal(2, quest.Get(0).count);
 		Assert.Equal(0, quest.GetBadgeCount());
@@ -116,7 +116,7 @@ public class RewardTests : GameTest
 		quest.changed = true;
 		quest.Save(false);
 		quest.Load(false);
-		Assert.True(quest.Get(0).isRewared);
+		Assert.True(quest.Get(0).isRewarded);
 		Assert.Equal(2, quest.Get(0).count);
 		Assert.Equal(0, quest.CheckNewQuest());
 	}
