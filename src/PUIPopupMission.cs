@@ -34,13 +34,13 @@ public class PUIPopupMission : PUIBase
 	/// </summary>
 	public void Create()
 	{
-		EMission[] awsMission = GSingletonMono<PBlockManager>.Inst.map.missionType;
-		int[] awnMissionCnt = GSingletonMono<PBlockManager>.Inst.map.missionCnt;
+		EMission[] arrMission = GSingletonMono<PBlockManager>.Inst.map.missionType;
+		int[] arrMissionCnt = GSingletonMono<PBlockManager>.Inst.map.missionCnt;
 		int nMissionCnt = 0;
 		// Missions are read up to the first NONE; entries after it are ignored even when set.
-		for( int i = 0; i < awsMission.Length; i++ )
+		for( int i = 0; i < arrMission.Length; i++ )
 		{
-			if( EMission.NONE == awsMission[i] )
+			if( EMission.NONE == arrMission[i] )
 			{
 				break;
 			}
@@ -64,11 +64,11 @@ public class PUIPopupMission : PUIBase
 		{
 			string sObjMission = string.Format( "{0}{1}", sObjMissionPosition, i );
 			Transform tmMission = GameObject.Find( sObjMission ).transform;
-			if( Make( i, tmMission, awsMission[i] ) )
+			if( Make( i, tmMission, arrMission[i] ) )
 			{
 				GameObject goLabel = GameObject.Find( string.Format( "{0}{1}", sLabMissionQty, i ) );
 				UILabel uiLabel = goLabel.GetComponent<UILabel>();
-				uiLabel.text = awnMissionCnt[i].ToString();
+				uiLabel.text = arrMissionCnt[i].ToString();
 			} // if
 		} // for
 	}
